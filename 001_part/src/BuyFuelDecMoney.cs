@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Charges a fixed 10000 from the money held by carChange.
+/// </summary>
+public class BuyFuelDecMoney : MonoBehaviour
+{
+	public GameObject carContainer;
+
+	void OnMouseDown()
+	{
+		carChange carChangeComponent = carContainer.GetComponent<carChange> ();
+		carChangeComponent.decreaseCredit (10000);
+	}
+}

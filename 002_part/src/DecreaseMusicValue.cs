@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+
+[System.Serializable]
+public class DecreaseMusicValue : MonoBehaviour
+{
+    public GUITexture settingsRootEl;
+
+
+    public virtual void Start()
+    {
+
+    }
+
+
+    public virtual void Update()
+    {
+
+    }
+
+
+    /// <summary>
+    /// Passes the click to SettingsRoot on settingsRootEl. Does nothing if the reference is
+    /// unassigned.
+    /// </summary>
+    public virtual void OnMouseDown()
+    {
+        if((bool)settingsRootEl) {
+            SettingsRoot settingsRootElJs = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
+            settingsRootElJs.DecreaseMusicValue();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+
+[System.Serializable]
+public class NextRoad : MonoBehaviour
+{
+    public GameObject roadRoot;
+
+
+    public virtual void Start()
+    {
+
+    }
+
+
+    public virtual void Update()
+    {
+
+    }
+
+
+    /// <summary>
+    /// Moves the road selection forward on roadRoot's Roads component, then plays this object's
+    /// click sound if it has one.
+    /// </summary>
+    public virtual void OnMouseDown()
+    {
+        if((bool)roadRoot) {
+            Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
+            roadSelectJs.NextRoad();
+        }
+        if((bool)guiTexture.audio) {
+            guiTexture.audio.Play();
+        }
+    }
+}
