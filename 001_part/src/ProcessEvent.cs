@@ -10,7 +10,7 @@ public class ProcessEvent : MonoBehaviour {
 	public string action;
 	public string value;
 
-	void onMouseDown() 
+	void OnMouseDown() 
 	{
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
