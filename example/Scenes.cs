@@ -58,6 +58,7 @@ public static class Scenes
         public MouseOrbit orbit;
         public SettingsRoot settings;
         public Roads roads;
+        public LoadingScreen loading;
     }
 
     public static Garage BuildGarage()
@@ -150,7 +151,20 @@ public static class Scenes
         s.roadDialog = s.roads.dialogBox = Obj("road_dialog", gui, null, false);
         s.roads.dialogText = Text("road_dialog_text", s.roadDialog);
         s.creditsBox = s.roads.creditsBox = Obj("credits_box", gui, null, false);
+        s.loading = Loading();
         return s;
+    }
+
+    /// <summary>The loading screen, waiting inactive.</summary>
+    public static LoadingScreen Loading()
+    {
+        GameObject loading = Obj("loading", null, null, false);
+        LoadingScreen screen = loading.AddComponent<LoadingScreen>();
+        screen.background = Tex("loading_bg", loading).gameObject;
+        screen.tracker = Tex("loading_track", loading).gameObject;
+        screen.bar = Tex("loading_bar", loading, 0, 0, 0, 10).gameObject;
+        screen.text = Tex("loading_text", loading).gameObject;
+        return screen;
     }
 
     static GameObject DialogButton(string name, GameObject parent, GameObject carContainer, string text, string yes)
@@ -280,14 +294,9 @@ public static class Scenes
         s.timesUpScreen = Obj("times_up", s.gui, null, false);
         s.reportScreen = Obj("report", s.gui, null, false);
         s.reportScreen.AddComponent<ReportScreen>();
-        GameObject loading = Obj("loading", null, null, false);
-        LoadingScreen loadingScreen = loading.AddComponent<LoadingScreen>();
-        loadingScreen.background = Tex("loading_bg", loading).gameObject;
-        loadingScreen.tracker = Tex("loading_track", loading).gameObject;
-        loadingScreen.bar = Tex("loading_bar", loading, 0, 0, 0, 10).gameObject;
-        loadingScreen.text = Tex("loading_text", loading).gameObject;
+        LoadingScreen loadingScreen = Loading();
         ReportNextButton next = Script<ReportNextButton>("report_next", s.reportScreen);
-        next.loadingScreen = loading;
+        next.loadingScreen = loadingScreen.gameObject;
         next.loadingJs = loadingScreen;
         var gameOverButton = Script<GotoGarageWithReport>("goto_garage", s.gameOverScreen);
         gameOverButton.gameOverScreen = s.gameOverScreen;
