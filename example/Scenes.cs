@@ -227,8 +227,8 @@ public static class Scenes
         s.roadEnd = Trigger("RoadEndCollider").gameObject;
 
         // GUI, shown by Movement.Start.
-        s.gui = Obj("gui", null, "GUIScreen", false);
-        s.raceGui = Obj("race_gui", s.gui);
+        s.gui = Obj("gui", null, null, false);
+        s.raceGui = Obj("race_gui", s.gui, "GUIScreen");
         Gas gas = Tex("gas", s.raceGui, 1000, 0).gameObject.AddComponent<Gas>();
         gas.force = 1;
         s.gas = gas.gameObject;
@@ -242,6 +242,8 @@ public static class Scenes
         s.deathButton.AddComponent<DeathBonusClick>();
         s.missileButton = Tex("missile_button", s.raceGui, 1000, 500).gameObject;
         ChooseRocketTarget rocket = s.missileButton.AddComponent<ChooseRocketTarget>();
+        // The bonus buttons wait hidden until a lucky pickup shows one.
+        s.f16Button.active = s.deathButton.active = s.missileButton.active = false;
         s.horn = Tex("horn", s.raceGui, 0, 300).gameObject;
         s.horn.AddComponent<HornAndLight>();
         s.camButton = Tex("cam_button", s.raceGui, 0, 400).gameObject;

@@ -42,8 +42,11 @@ public abstract class Play
         return garage;
     }
 
+    /// <summary>The race, entered from the garage, which saves the cars' colours.</summary>
     protected static Scenes.Race Race()
     {
+        Garage();
+        Engine.Reset();
         Scenes.Race race = Scenes.BuildRace();
         Frames(3);
         return race;
