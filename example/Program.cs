@@ -37,8 +37,13 @@ Console.WriteLine($"add credit: money {garage.cars.moneyText.text}");
 Click(garage.buyCar);
 Click(garage.dialogYes);
 ShowCar("buy it again");
+while (PlayerPrefs.GetInt("RACE_FLAG") != 1) Click(garage.prevCar);
+ShowCar("back to an owned car");
+Click(garage.oneWay);
+Click(garage.play);
+Console.WriteLine($"mode {PlayerPrefs.GetString("GAME_MODE")}, road {PlayerPrefs.GetInt("LEVEL_INDEX") + 1}: level loaded \"{Application.loadedLevelName}\"");
 
-// ---- The race, the level "all_road" that the road select loads.
+// ---- The race: the level "all_road" that the play button loaded.
 Engine.Reset();
 Scenes.Race race = Scenes.BuildRace();
 Engine.Frames(3, frame);

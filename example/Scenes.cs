@@ -52,7 +52,7 @@ public static class Scenes
     {
         public GameObject carContainer, guiCamera, creditDialogBox, roadSelect, roadDialog, creditsBox;
         public carChange cars;
-        public GameObject nextCar, prevCar, buyCar, dialogYes, dialogNo, addCredit, buyRoad;
+        public GameObject nextCar, prevCar, buyCar, dialogYes, dialogNo, addCredit, buyRoad, oneWay, play;
         public GameObject[] upgrades;
         public GUIStart guiStart;
         public MouseOrbit orbit;
@@ -152,6 +152,20 @@ public static class Scenes
         s.roads.dialogText = Text("road_dialog_text", s.roadDialog);
         s.creditsBox = s.roads.creditsBox = Obj("credits_box", gui, null, false);
         s.loading = Loading();
+
+        // The mode screen's one-way button, and the play button that loads the chosen road.
+        GUIGotoMenu3_1 mode = Script<GUIGotoMenu3_1>("one_way", gui);
+        mode.guiCamera = s.guiCamera.GetComponent<Camera>();
+        mode.gameMode = "ONE_WAY";
+        s.oneWay = mode.gameObject;
+        LoadLevel play = Script<LoadLevel>("play", gui);
+        play.levelName = "all_road";
+        play.loadingScreen = s.loading.gameObject;
+        play.destroyObjects = new[] { s.carContainer };
+        play.dialogBox = s.roadDialog;
+        play.creditsBox = s.creditsBox;
+        play.dialogText = s.roads.dialogText;
+        s.play = play.gameObject;
         return s;
     }
 

@@ -292,23 +292,11 @@ public class MenuTests : Play
         Assert.Equal("PASSIVE", PlayerPrefs.GetString("ROAD_3_AVAILABLE"));
     }
 
-    LoadLevel Play(Scenes.Garage g)
-    {
-        LoadLevel play = Scenes.Script<LoadLevel>("play");
-        play.levelName = "all_road";
-        play.loadingScreen = g.loading.gameObject;
-        play.destroyObjects = new[] { g.carContainer };
-        play.dialogBox = g.roadDialog;
-        play.creditsBox = g.creditsBox;
-        play.dialogText = g.roads.dialogText;
-        return play;
-    }
-
     [Fact]
     public void StartingARaceShowsTheLoadingScreenAndLoadsTheLevel()
     {
         Scenes.Garage g = Garage();
-        Click(Play(g).gameObject);
+        Click(g.play);
         Assert.True(g.loading.gameObject.activeSelf);
         Frames(2);
         Assert.False(g.carContainer);
@@ -321,12 +309,11 @@ public class MenuTests : Play
     public void ALockedRoadAsksToBuyItInstead()
     {
         Scenes.Garage g = Garage();
-        LoadLevel play = Play(g);
         Click(Button<NextRoad>(g).gameObject);
-        Click(play.gameObject);
+        Click(g.play);
         Assert.True(g.creditsBox.activeSelf);
         PlayerPrefs.SetInt("USER_MONEY", 100000);
-        Click(play.gameObject);
+        Click(g.play);
         Assert.True(g.roadDialog.activeSelf);
         Assert.Equal("Are you sure buy this road to 100.000 $ ?", g.roads.dialogText.text);
         Frames(6);
