@@ -31,6 +31,10 @@ public static class Scenes
         return t;
     }
 
+    /// <summary>A touch button: a GUI texture at that place with the script.</summary>
+    public static T Button<T>(string name, GameObject parent, float x, float y) where T : Component =>
+        Tex(name, parent, x, y).gameObject.AddComponent<T>();
+
     public static T Script<T>(string name, GameObject parent = null) where T : Component => Obj(name, parent).AddComponent<T>();
 
     public static GameObject Sound(string name, GameObject parent = null)
@@ -243,27 +247,23 @@ public static class Scenes
         // GUI, shown by Movement.Start.
         s.gui = Obj("gui", null, null, false);
         s.raceGui = Obj("race_gui", s.gui, "GUIScreen");
-        Gas gas = Tex("gas", s.raceGui, 1000, 0).gameObject.AddComponent<Gas>();
+        Gas gas = Button<Gas>("gas", s.raceGui, 1000, 0);
         gas.force = 1;
         s.gas = gas.gameObject;
-        Break brake = Tex("break", s.raceGui, 880, 0).gameObject.AddComponent<Break>();
+        Break brake = Button<Break>("break", s.raceGui, 880, 0);
         brake.force = 2;
         s.brake = brake.gameObject;
         s.wheel = Script<Direction>("direction", s.raceGui).gameObject;
-        s.f16Button = Tex("f16_button", s.raceGui, 1000, 300).gameObject;
-        s.f16Button.AddComponent<CallF16>();
-        s.deathButton = Tex("death_button", s.raceGui, 1000, 400).gameObject;
-        s.deathButton.AddComponent<DeathBonusClick>();
-        s.missileButton = Tex("missile_button", s.raceGui, 1000, 500).gameObject;
-        ChooseRocketTarget rocket = s.missileButton.AddComponent<ChooseRocketTarget>();
+        s.f16Button = Button<CallF16>("f16_button", s.raceGui, 1000, 300).gameObject;
+        s.deathButton = Button<DeathBonusClick>("death_button", s.raceGui, 1000, 400).gameObject;
+        ChooseRocketTarget rocket = Button<ChooseRocketTarget>("missile_button", s.raceGui, 1000, 500);
+        s.missileButton = rocket.gameObject;
         // The bonus buttons wait hidden until a lucky pickup shows one.
         s.f16Button.active = s.deathButton.active = s.missileButton.active = false;
-        s.horn = Tex("horn", s.raceGui, 0, 300).gameObject;
-        s.horn.AddComponent<HornAndLight>();
-        s.camButton = Tex("cam_button", s.raceGui, 0, 400).gameObject;
-        s.camButton.AddComponent<ChangeCameraAngle>();
-        s.pause = Tex("pause", s.raceGui, 0, 550).gameObject;
-        PauseGame pause = s.pause.AddComponent<PauseGame>();
+        s.horn = Button<HornAndLight>("horn", s.raceGui, 0, 300).gameObject;
+        s.camButton = Button<ChangeCameraAngle>("cam_button", s.raceGui, 0, 400).gameObject;
+        PauseGame pause = Button<PauseGame>("pause", s.raceGui, 0, 550);
+        s.pause = pause.gameObject;
         Timer timer = Script<Timer>("timer", s.raceGui);
         timer.timerText = timer.gameObject.AddComponent<GUIText>();
         GUIText speedLabel = Text("speed_label", s.raceGui), gasLabel = Text("gas_label", s.raceGui);

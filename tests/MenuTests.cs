@@ -5,6 +5,12 @@ using Xunit;
 
 public class MenuTests : Play
 {
+    static void Escape()
+    {
+        Input.pressedKeys.Add(KeyCode.Escape);
+        Frames();
+    }
+
     static T Button<T>(Scenes.Garage g) where T : Component
     {
         T b = Scenes.Tex(typeof(T).Name, null).gameObject.AddComponent<T>();
@@ -435,12 +441,10 @@ public class MenuTests : Play
         Frames();
         Assert.True(rate.rateScreen.activeSelf);
         Assert.Equal(4, PlayerPrefs.GetInt("EXECUTE_COUNT"));
-        Input.pressedKeys.Add(KeyCode.Escape);
-        Frames();
+        Escape();
         Assert.False(rate.rateScreen.activeSelf);
         Assert.False(rate.exitScreen.activeSelf);
-        Input.pressedKeys.Add(KeyCode.Escape);
-        Frames();
+        Escape();
         Assert.True(rate.exitScreen.activeSelf);
     }
 
@@ -486,8 +490,7 @@ public class MenuTests : Play
         DailyRewards rewards = Rewards(0);
         Frames();
         Assert.True(rewards.gameObject.activeSelf);
-        Input.pressedKeys.Add(KeyCode.Escape);
-        Frames();
+        Escape();
         Assert.False(rewards.gameObject.activeSelf);
     }
 

@@ -28,6 +28,14 @@ public class RaceTests : Play
         Input.heldKeys.Remove(KeyCode.UpArrow);
     }
 
+    /// <summary>A lucky pickup's roll shows a bonus button, which is then touched.</summary>
+    static void Use(Scenes.Race race, GameObject button, int roll)
+    {
+        race.Movement.getLucky(roll);
+        Frames();
+        Touch(button);
+    }
+
     static Transform Node(GameObject road) => road.transform.Cast<Transform>().Single(t => t.name == "node");
 
     static int Money => PlayerPrefs.GetInt("USER_MONEY");
@@ -316,9 +324,7 @@ public class RaceTests : Play
         Scenes.Race race = Race();
         Movement m = race.Movement;
         Drive(race, 60);
-        m.getLucky(100);
-        Frames();
-        Touch(race.f16Button);
+        Use(race, race.f16Button, 100);
         Assert.True(m.f16Sound.audio.isPlaying);
         GameObject jet = m.f16Object;
         Assert.False(race.f16Button.activeSelf);
@@ -334,10 +340,8 @@ public class RaceTests : Play
     public void NoJetWhileBonusesAreUnavailable()
     {
         Scenes.Race race = Race();
-        race.Movement.getLucky(100);
-        Frames();
         PlayerPrefs.SetString("BONUS_AVAILABLE", "FALSE");
-        Touch(race.f16Button);
+        Use(race, race.f16Button, 100);
         Assert.Null(race.Movement.f16Object);
     }
 
@@ -346,9 +350,7 @@ public class RaceTests : Play
     {
         Scenes.Race race = Race();
         Movement m = race.Movement;
-        m.getLucky(600);
-        Frames();
-        Touch(race.deathButton);
+        Use(race, race.deathButton, 600);
         Assert.True(m.deathBonusFlag);
         Assert.All(m.bonusButtons, b => Assert.False(b.activeSelf));
         Assert.True(m.deathScreen.activeSelf);
@@ -368,9 +370,7 @@ public class RaceTests : Play
     {
         Scenes.Race race = Race();
         Movement m = race.Movement;
-        m.getLucky(900);
-        Frames();
-        Touch(race.missileButton);
+        Use(race, race.missileButton, 900);
         Assert.True(m.freezeTrafficFlag);
         Assert.All(Cars, c => Assert.True(c.GetComponent<TrafficCar>().freezeTrafficFlag));
         Assert.Equal(0, m.engineSound.volume);
