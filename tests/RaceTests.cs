@@ -319,6 +319,22 @@ public class RaceTests : Play
     }
 
     [Fact]
+    public void ABonusTextHidesAfterItsAnimationAndFreesItsType()
+    {
+        Scenes.Race race = Race();
+        CarEvent events = race.Movement.carContainer.GetComponent<CarEvent>();
+        events.gameObject.SendMessage("OnTriggerEnter", Bonus("Bonus2X").GetComponent<Collider>());
+        DisableAfterAnimation fade = events.fuelBonusText.AddComponent<DisableAfterAnimation>();
+        Frames();
+        Assert.True(events.fuelBonusText.activeSelf);
+        fade.disableFlag = false;
+        Frames();
+        Assert.Null(events.activeBonusText);
+        Assert.False(events.fuelBonusText.activeSelf);
+        Assert.True(fade.disableFlag);
+    }
+
+    [Fact]
     public void TheJetFliesFromTheCarBreaksOffAndIsRemoved()
     {
         Scenes.Race race = Race();
