@@ -47,8 +47,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -208,7 +206,6 @@ namespace UnityEngine
 
         public void LookAt(Vector3 point) => rotation = Quaternion.LookRotation(point - position);
 
-        public int childCount => children.Count;
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 }
