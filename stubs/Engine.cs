@@ -57,10 +57,9 @@ namespace UnityEngine
                 if (s.destroyed) continue;
                 bool active = s.owner.activeInHierarchy;
                 if (active && !s.awoken) { s.awoken = true; Call(s, "Awake"); }
-                bool live = active && s.enabled && !s.destroyed;
+                bool live = active && s.enabled;
                 if (live && !s.live) { s.live = true; Call(s, "OnEnable"); }
                 else if (!live && s.live) { s.live = false; Call(s, "OnDisable"); }
-                if (!active) coroutines.RemoveAll(c => c.owner == s);
             }
             foreach (MonoBehaviour s in scripts.ToList())
                 if (Live(s) && !s.started) { s.started = true; Call(s, "Start"); }
