@@ -59,7 +59,6 @@ namespace UnityEngine
         public bool activeInHierarchy => activeFlag && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
         public bool active { get => activeFlag; set => activeFlag = value; }
         public void SetActive(bool value) => activeFlag = value;
-        public bool CompareTag(string value) => tag == value;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -121,12 +120,11 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
-        public string tag { get => owner.tag; set => owner.tag = value; }
+        public string tag => owner.tag;
         public bool active { get => owner.active; set => owner.active = value; }
         public bool CompareTag(string value) => owner.tag == value;
         public T GetComponent<T>() where T : Component => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
         public AudioSource audio => owner.audio;
         public Animation animation => owner.animation;
         public ParticleSystem particleSystem => owner.particleSystem;
