@@ -57,6 +57,7 @@ public static class Scenes
         public GameObject carContainer, guiCamera, creditDialogBox, roadSelect, roadDialog, creditsBox;
         public carChange cars;
         public GameObject nextCar, prevCar, buyCar, dialogYes, dialogNo, addCredit, buyRoad, oneWay, play;
+        public GameObject sunny, rainy, snowy, modeDialog, modeYes, modeNo;
         public GameObject[] upgrades;
         public GUIStart guiStart;
         public MouseOrbit orbit;
@@ -156,6 +157,29 @@ public static class Scenes
         s.roads.dialogText = Text("road_dialog_text", s.roadDialog);
         s.creditsBox = s.roads.creditsBox = Obj("credits_box", gui, null, false);
         s.loading = Loading();
+
+        // The weather buttons share the unlock dialog, whose yes charges and unlocks the mode.
+        s.modeDialog = Obj("mode_dialog", gui, null, false);
+        GUIText modeText = Text("mode_dialog_text", s.modeDialog);
+        GameObject Weather(string mode)
+        {
+            GUIGotoMenu4 w = Script<GUIGotoMenu4>(mode.ToLower(), gui);
+            w.guiCamera = s.guiCamera.GetComponent<Camera>();
+            w.weatherMode = mode;
+            w.dialogBox = s.modeDialog;
+            w.dialogText = modeText;
+            w.creditsBox = s.creditsBox;
+            return w.gameObject;
+        }
+        s.sunny = Weather("SUNNY");
+        s.rainy = Weather("RAINY");
+        s.snowy = Weather("SNOWY");
+        BuyModeOkNo yes = Script<BuyModeOkNo>("mode_yes", s.modeDialog), no = Script<BuyModeOkNo>("mode_no", s.modeDialog);
+        yes.dialogBox = no.dialogBox = s.modeDialog;
+        yes.gameObject.AddComponent<BuyModeDecMoney>().carContainer = s.carContainer;
+        no.type = false;
+        s.modeYes = yes.gameObject;
+        s.modeNo = no.gameObject;
 
         // The mode screen's one-way button, and the play button that loads the chosen road.
         GUIGotoMenu3_1 mode = Script<GUIGotoMenu3_1>("one_way", gui);

@@ -183,6 +183,8 @@ public class GarageTests : Play
     [Fact]
     public void FuelModeAndRoadPurchasesChargeTheirPrices()
     {
+        // A run that ran dry saved an empty tank.
+        PlayerPrefs.SetFloat("GAS", -0.2f);
         Scenes.Garage g = Garage();
         carChange.money = 200000;
         Scenes.Script<BuyFuelDecMoney>("fuel").carContainer = g.carContainer;
@@ -190,11 +192,21 @@ public class GarageTests : Play
         Scenes.Script<BuyRoadDecMoney>("road").carContainer = g.carContainer;
         Click(GameObject.Find("fuel"));
         Assert.Equal(190000, carChange.money);
+        Assert.Equal(100f, PlayerPrefs.GetFloat("GAS"));
         Click(GameObject.Find("mode"));
         Assert.Equal(165000, carChange.money);
         PlayerPrefs.SetInt("ROAD_MONEY", 150000);
         Click(GameObject.Find("road"));
         Assert.Equal(15000, PlayerPrefs.GetInt("USER_MONEY"));
+
+        Engine.Reset();
+        Scenes.Race race = Scenes.BuildRace();
+        Frames(3);
+        Assert.Equal("100%", race.Movement.gasLabel.text);
+        Input.heldKeys.Add(KeyCode.UpArrow);
+        Frames(30);
+        Assert.False(race.gasWarningScreen.activeSelf);
+        Assert.True(race.Tracker.transform.position.z > 0);
     }
 
     [Fact]

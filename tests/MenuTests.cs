@@ -102,46 +102,60 @@ public class MenuTests : Play
         Assert.Equal("TWO_WAY", PlayerPrefs.GetString("GAME_MODE"));
     }
 
-    GUIGotoMenu4 Weather(Scenes.Garage g, string mode)
-    {
-        GUIGotoMenu4 w = Button<GUIGotoMenu4>(g);
-        w.weatherMode = mode;
-        w.dialogBox = Scenes.Obj("mode_dialog", null, null, false);
-        w.dialogText = Scenes.Text("mode_dialog_text", w.dialogBox);
-        w.creditsBox = Scenes.Obj("mode_credits", null, null, false);
-        return w;
-    }
-
     [Fact]
     public void SunnyWeatherIsSavedAndOpensTheRoadScreen()
     {
         Scenes.Garage g = Garage();
-        Click(Weather(g, "SUNNY").gameObject);
+        Click(g.sunny);
         Assert.Equal("SUNNY", PlayerPrefs.GetString("WEATHER_MODE"));
         Assert.Equal(3, Shown(g));
         Assert.Empty(Calls("showInterstitial"));
     }
 
     [Fact]
-    public void LockedWeatherAsksForItsPriceOrCredit()
+    public void LockedWeatherIsUnlockedOnceThroughItsDialogThenPicked()
     {
         PlayerPrefs.SetInt("EXECUTE_COUNT", 3);
+        PlayerPrefs.SetInt("USER_MONEY", 35000);
         Scenes.Garage g = Garage();
-        PlayerPrefs.SetInt("USER_MONEY", 30000);
-        GUIGotoMenu4 rainy = Weather(g, "RAINY"), snowy = Weather(g, "SNOWY");
-        Click(rainy.gameObject);
-        Assert.True(rainy.dialogBox.activeSelf);
-        Assert.Equal("Are you sure unlock this mode 25.000$ ?", rainy.dialogText.text);
-        Assert.Equal(25000, PlayerPrefs.GetInt("MODE_MONEY"));
-        Click(snowy.gameObject);
-        Assert.True(snowy.creditsBox.activeSelf);
-        Assert.False(snowy.dialogBox.activeSelf);
-        PlayerPrefs.SetInt("USER_MONEY", 50000);
-        Click(snowy.gameObject);
-        Assert.Equal(50000, PlayerPrefs.GetInt("MODE_MONEY"));
+        GUIText text = (GUIText)g.modeDialog.GetComponentsInChildren(typeof(GUIText))[0];
+        Click(g.snowy);
+        Assert.True(g.creditsBox.activeSelf);
+        Assert.False(g.modeDialog.activeSelf);
+        Click(g.addCredit);
+        Click(g.snowy);
+        Assert.True(g.modeDialog.activeSelf);
+        Assert.Equal("Are you sure unlock this mode 50.000$ ?", text.text);
+        Click(g.modeNo);
+        Assert.False(g.modeDialog.activeSelf);
+        Assert.Equal(85000, PlayerPrefs.GetInt("USER_MONEY"));
+        Assert.Equal("OFF", PlayerPrefs.GetString("SNOWY_MODE", "OFF"));
+        Click(g.snowy);
+        Click(g.modeYes);
+        Assert.Equal(35000, PlayerPrefs.GetInt("USER_MONEY"));
+        Assert.False(g.modeDialog.activeSelf);
+        Assert.Equal("OFF", PlayerPrefs.GetString("RAINY_MODE", "OFF"));
         Assert.Equal("", PlayerPrefs.GetString("WEATHER_MODE"));
         Assert.Equal(0, Shown(g));
-        Assert.Equal(3, Calls("showInterstitial").Length);
+        Click(g.snowy);
+        Assert.Equal("SNOWY", PlayerPrefs.GetString("WEATHER_MODE"));
+        Assert.Equal(3, Shown(g));
+
+        Click(g.addCredit);
+        Click(g.rainy);
+        Assert.Equal("Are you sure unlock this mode 25.000$ ?", text.text);
+        Click(g.modeYes);
+        Assert.Equal(60000, PlayerPrefs.GetInt("USER_MONEY"));
+        Click(g.rainy);
+        Assert.False(g.modeDialog.activeSelf);
+        Assert.Equal("RAINY", PlayerPrefs.GetString("WEATHER_MODE"));
+        Assert.Equal(60000, PlayerPrefs.GetInt("USER_MONEY"));
+        Assert.Equal(6, Calls("showInterstitial").Length);
+
+        Engine.Reset();
+        Scenes.Race race = Scenes.BuildRace();
+        Frames();
+        Assert.True(race.Movement.rainParticle.activeSelf);
     }
 
     [Fact]
@@ -209,9 +223,13 @@ public class MenuTests : Play
         Click(down);
         Assert.Equal(0, PlayerPrefs.GetInt("SETTINGS_MUSIC_VALUE"));
         Assert.Equal(0, music.volume);
-        Click(Button<IncreaseMusicValue>(g).gameObject);
+        GameObject up = Button<IncreaseMusicValue>(g).gameObject;
+        Click(up);
         Assert.Equal(10, PlayerPrefs.GetInt("SETTINGS_MUSIC_VALUE"));
         Assert.Equal(31.6f, g.settings.musicBar.pixelInset.width, 2);
+        for (int i = 0; i < 10; i++) Click(up);
+        Assert.Equal(100, PlayerPrefs.GetInt("SETTINGS_MUSIC_VALUE"));
+        Assert.Equal(1f, music.volume, 3);
     }
 
     [Fact]
@@ -477,6 +495,7 @@ public class MenuTests : Play
         exit.closeExitDialogBox();
         Assert.False(exitScreen.activeSelf);
         exit.openExitDialogBox();
+        Assert.True(exitScreen.activeSelf);
         ExitYesNo no = Scenes.Script<ExitYesNo>("exit_no", exitScreen);
         no.exit_screen = exitScreen;
         Click(no.gameObject);

@@ -8,6 +8,8 @@ public class RaceTests : Play
     static GameObject[] Cars => GameObject.FindGameObjectsWithTag("TrafficCarPrefab");
     static GameObject[] Roads => GameObject.FindGameObjectsWithTag("Road");
 
+    static void Crash(GameObject car) => GameObject.Find(car.name + "/crash").SendMessage("OnTriggerEnter", Body);
+
     static GameObject Bonus(string tag)
     {
         GameObject bonus = Scenes.Obj(tag, null, tag);
@@ -194,11 +196,29 @@ public class RaceTests : Play
     public void LeftLanesRunBackwardOutsideOneWayMode()
     {
         PlayerPrefs.SetString("GAME_MODE", "TWO_WAY");
-        Race();
+        Scenes.Race race = Race();
         TrafficCar[] left = Cars.Select(c => c.GetComponent<TrafficCar>()).Where(t => t.laneName.StartsWith("LW")).ToArray();
         Assert.NotEmpty(left);
         Assert.All(left, t => Assert.False(t.direction));
         Assert.All(Cars.Select(c => c.GetComponent<TrafficCar>()).Where(t => t.laneName.StartsWith("RW")), t => Assert.True(t.direction));
+
+        // One spawned on its lane's newest waypoint aims at the one before and follows the lane back.
+        TrafficCar last = ((GameObject)Object.Instantiate(race.trafficPrefab)).GetComponent<TrafficCar>();
+        int newest = race.traffic.leftWaypoint1.length - 1;
+        last.laneName = "LW1";
+        last.allRoads = race.allRoads;
+        last.waypointIndex = (uint)newest;
+        Frames();
+        Assert.Same(last.allWaypoints[newest - 1], last.nextWaypoint);
+        Frames(30);
+        Assert.InRange((int)last.waypointIndex, 0, newest - 3);
+        Assert.Same(last.allWaypoints[(int)last.waypointIndex], last.nextWaypoint);
+        System.IO.TextWriter output = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        Drive(race, 900);
+        System.Console.SetOut(output);
+        Assert.DoesNotContain("TrafficCar", log.ToString());
     }
 
     [Fact]
@@ -243,6 +263,8 @@ public class RaceTests : Play
         Assert.False(m.nearTextGUI.activeSelf);
         Frames(80);
         Assert.Null(GameObject.Find("money_2(Clone)"));
+        race.Tracker.SendMessage("gameOver");
+        Assert.InRange(int.Parse(m.totalScore.text), 150, 151);
     }
 
     [Fact]
@@ -250,7 +272,7 @@ public class RaceTests : Play
     {
         Scenes.Race race = Race();
         GameObject car = Cars[0];
-        GameObject.Find(car.name + "/crash").SendMessage("OnTriggerEnter", Body);
+        Crash(car);
         Assert.True(race.gameOverScreen.activeSelf);
         Assert.False(race.raceGui.activeSelf);
         Assert.True(race.crashSound.audio.isPlaying);
@@ -285,6 +307,8 @@ public class RaceTests : Play
         Assert.False(cars[1]);
         Assert.Equal(1, m.missileAttackValue);
         Assert.Equal(1, m.f16StrikeValue);
+        race.Tracker.SendMessage("gameOver");
+        Assert.InRange(int.Parse(m.totalScore.text), 100, 101);
     }
 
     [Fact]
@@ -303,6 +327,11 @@ public class RaceTests : Play
         Assert.Equal("BonusDestroy", money.animation.played.Single());
         Assert.Equal("FadeOutBonusText", events.luckyBonusText.animation.played.Last());
         Assert.Same(events.moneyBonusText, events.activeBonusText);
+        // The special draw pays the last amount with its coin.
+        int before = Money;
+        m.increaseMoney(481);
+        Assert.Equal(before + 100, Money);
+        Assert.NotNull(GameObject.Find("money_3(Clone)"));
         events.gameObject.SendMessage("OnTriggerEnter", Bonus("Bonus2X").GetComponent<Collider>());
         Frames();
         Assert.InRange(float.Parse(m.gasLabel.text.TrimEnd('%')), 54.5f, 64);
@@ -373,9 +402,11 @@ public class RaceTests : Play
         GameObject crash = GameObject.Find(Cars[0].name + "/crash");
         crash.SendMessage("OnTriggerEnter", Body);
         Assert.False(race.gameOverScreen.activeSelf);
-        Frames(30);
-        Assert.StartsWith("07:", m.deathScreenCounter.text);
-        Frames(211);
+        // 7.96875 s left shows the whole seconds left.
+        m.deathCurrentSeconds = 0;
+        Engine.Frame(1f / 32);
+        Assert.Equal("07:96", m.deathScreenCounter.text);
+        Frames(240);
         Assert.False(m.deathScreen.activeSelf);
         crash.SendMessage("OnTriggerEnter", Body);
         Assert.True(race.gameOverScreen.activeSelf);
@@ -474,8 +505,12 @@ public class RaceTests : Play
         PlayerPrefs.SetString("GAME_MODE", "TIME");
         Scenes.Race race = Race();
         Timer timer = GameObject.Find("timer").GetComponent<Timer>();
-        Frames(30);
-        Assert.StartsWith("119:", timer.timerText.text);
+        timer.currentTime = 0;
+        Engine.Frame(1f / 32);
+        Assert.Equal("119:96", timer.timerText.text);
+        timer.currentTime = 36.25f - 1f / 32;
+        Engine.Frame(1f / 32);
+        Assert.Equal("83:75", timer.timerText.text);
         timer.currentTime = 119.99f;
         Frames();
         Assert.True(race.timesUpScreen.activeSelf);
@@ -525,19 +560,28 @@ public class RaceTests : Play
     }
 
     [Fact]
-    public void TheModeMultipliesTheScore()
+    public void TheModeMultipliesTheScoreAndTheRunEndsOnce()
     {
         PlayerPrefs.SetString("GAME_MODE", "TWO_WAY");
         Scenes.Race race = Race();
-        GameObject near = GameObject.Find(Cars[0].name + "/near");
+        Movement m = race.Movement;
+        GameObject[] cars = Cars;
+        GameObject near = GameObject.Find(cars[0].name + "/near");
         for (int i = 0; i < 2; i++)
         {
             near.SendMessage("OnTriggerEnter", Body);
             near.SendMessage("OnTriggerExit", Body);
         }
-        race.Tracker.SendMessage("timesUp");
-        Assert.InRange(int.Parse(race.Movement.totalScore.text), 390, 391);
+        m.increaseMissileAttackValue(1);
+        Crash(cars[0]);
+        Assert.InRange(int.Parse(m.totalScore.text), 390, 391);
         Assert.StartsWith("1-39", (string)((string[])Calls("saveScore")[0].args[0])[0]);
+        string Ended() => string.Join(",", m.totalScore.text, PlayerPrefs.GetInt("HIHG_SCORE_TWO_WAY"), PlayerPrefs.GetInt("PP_DESTROY"),
+            PlayerPrefs.GetInt("PP_MISSILE"), PlayerPrefs.GetInt("USER_MONEY"), Calls("saveScore").Length);
+        string ended = Ended();
+        Crash(cars[1]);
+        Assert.Equal(ended, Ended());
+        Assert.Equal(1, PlayerPrefs.GetInt("PP_MISSILE"));
     }
 
     [Fact]
@@ -550,40 +594,64 @@ public class RaceTests : Play
         Assert.False(race.raceGui.activeSelf);
         Assert.False(race.crashSound.audio.isPlaying);
         Assert.True(PlayerPrefs.GetFloat("GAS") <= 0);
+        Crash(Cars[0]);
+        Assert.False(race.gameOverScreen.activeSelf);
+        Assert.Single(Calls("saveScore"));
     }
 
     [Fact]
     public void GoingToTheGarageTearsTheRaceDownAndShowsTheReport()
     {
-        Scenes.Race race = Race();
-        GameObject tracker = race.Tracker;
-        Camera cam = race.Movement.cam;
-        race.Tracker.SendMessage("gameOver");
-        Time.timeScale = 0;
-        Click(GameObject.Find("game_over/goto_garage"));
-        Frames();
-        Assert.False(tracker);
-        Assert.Empty(Roads);
-        Assert.Empty(Cars);
-        Assert.True(cam);
-        Assert.Null(cam.transform.parent);
-        Assert.Equal(1, Time.timeScale);
-        Assert.Equal("GARAGE", PlayerPrefs.GetString("EXIT_MODE"));
-        Assert.False(race.gameOverScreen.activeSelf);
-        Assert.True(race.reportScreen.activeSelf);
+        foreach (string end in new[] { "gameOver", "gasWarning", "timesUp" })
+        {
+            Engine.Reset();
+            PlayerPrefs.SetString("EXIT_MODE", "");
+            Scenes.Race race = Race();
+            GameObject tracker = race.Tracker;
+            Camera cam = race.Movement.cam;
+            race.Tracker.SendMessage(end);
+            GameObject screen = new[] { race.gameOverScreen, race.gasWarningScreen, race.timesUpScreen }.Single(s => s.activeSelf);
+            Time.timeScale = 0;
+            Click(GameObject.Find(screen.name + "/goto_garage"));
+            Frames();
+            Assert.False(tracker);
+            Assert.Empty(Roads);
+            Assert.Empty(Cars);
+            Assert.True(cam);
+            Assert.Null(cam.transform.parent);
+            Assert.Equal(1, Time.timeScale);
+            Assert.Equal("GARAGE", PlayerPrefs.GetString("EXIT_MODE"));
+            Assert.False(screen.activeSelf);
+            Assert.True(race.reportScreen.activeSelf);
+        }
     }
 
     [Fact]
     public void AfterTheReportTheGameGoesToTheGarageOrRestarts()
     {
         Scenes.Race race = Race();
-        race.Tracker.SendMessage("timesUp");
+        race.Tracker.SendMessage("gameOver");
+        RestartAplication again = Scenes.Script<RestartAplication>("restart", race.gameOverScreen);
+        again.levelName = "all_road";
+        again.gameOverScreen = race.gameOverScreen;
+        again.reportScreen = race.reportScreen;
+        Time.timeScale = 0;
+        Click(again.gameObject);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(race.gameOverScreen.activeSelf);
+        Assert.Equal("all_road", PlayerPrefs.GetString("EXIT_MODE"));
+        Assert.True(race.reportScreen.activeSelf);
+
+        PlayerPrefs.SetString("EXIT_MODE", "");
+        race.reportScreen.active = false;
+        race.timesUpScreen.active = true;
         RestartTime restart = Scenes.Script<RestartTime>("restart_time", race.timesUpScreen);
         restart.levelName = "all_road";
         restart.timesUpScreen = race.timesUpScreen;
         restart.reportScreen = race.reportScreen;
         Click(restart.gameObject);
         Assert.Equal("all_road", PlayerPrefs.GetString("EXIT_MODE"));
+        Assert.False(race.timesUpScreen.activeSelf);
         Assert.True(race.reportScreen.activeSelf);
         Click(GameObject.Find("report/report_next"));
         Assert.Equal("all_road", Application.loadedLevelName);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Charges a fixed 10000 from the money held by carChange.
+/// Charges a fixed 10000 from the money held by carChange and fills the tank.
 /// </summary>
 public class BuyFuelDecMoney : MonoBehaviour
 {
@@ -11,5 +11,7 @@ public class BuyFuelDecMoney : MonoBehaviour
 	{
 		carChange carChangeComponent = carContainer.GetComponent<carChange> ();
 		carChangeComponent.decreaseCredit (10000);
+		PlayerPrefs.SetFloat ("GAS", 100);
+		PlayerPrefs.Save ();
 	}
 }

@@ -1085,7 +1085,7 @@ public class Movement : UnityEngine.MonoBehaviour
                 this.deathBonusFlag = true;
                 int dec = (int)((this.deathTargetSeconds - this.deathCurrentSeconds) * 100);
                 dec = dec % 100;
-                this.deathScreenCounter.text = string.Format("{0:00}:{1:00}", this.deathTargetSeconds - this.deathCurrentSeconds, dec);
+                this.deathScreenCounter.text = string.Format("{0:00}:{1:00}", (int)(this.deathTargetSeconds - this.deathCurrentSeconds), dec);
             }
             else
             {
@@ -1160,6 +1160,7 @@ public class Movement : UnityEngine.MonoBehaviour
     /// </summary>
     public void gameOver()
     {
+        if (this.gameOverFlag == true) return;
         this.gameOverFlag = true;
         this.raceGUI.active = false;
         this.gameOverScreen.active = true;
@@ -1176,6 +1177,7 @@ public class Movement : UnityEngine.MonoBehaviour
 
     public void timesUp()
     {
+        if (this.gameOverFlag == true) return;
         this.gameOverFlag = true;
         this.raceGUI.active = false;
         this.timesUpScreen.active = true;
@@ -1195,6 +1197,7 @@ public class Movement : UnityEngine.MonoBehaviour
     /// </summary>
     public void gasWarning()
     {
+        if (this.gameOverFlag == true) return;
         this.gameOverFlag = true;
         this.raceGUI.active = false;
         this.gasWarningScreen.active = true;
@@ -1228,8 +1231,8 @@ public class Movement : UnityEngine.MonoBehaviour
         // Shows all six earnings, including those already credited during the run.
         this.moneyGained.text = (UnityEngine.Mathf.Ceil(this.distance * this.distancePP) + UnityEngine.Mathf.Round(this.overSpeedValue) * this.overSpeedPP + (int)this.carDestroyedValue * this.carDestroyedPP + (int)this.nearMissValue * this.nearMissPP + this.missileAttackValue * this.missileAttackPP + this.f16StrikeValue * this.f16StrikePP).ToString();
         uint topScore = (uint)UnityEngine.PlayerPrefs.GetInt("HIHG_SCORE_" + UnityEngine.PlayerPrefs.GetString("GAME_MODE", string.Empty), 0);
-        // The mode multiplier is applied here and nowhere else, so each call of this method scales
-        // the score again. Example: 1000 raw points in TWO_WAY give 1300.
+        // The mode multiplier is applied here and nowhere else, once, as a run ends only once.
+        // Example: 1000 raw points in TWO_WAY give 1300.
         this.score = UnityEngine.Mathf.Ceil(this.score * this.scoreMultipier);
         // Only distance and overspeed money are added here. Near misses, destroyed cars, missiles
         // and strikes were already added to moneyVal and saved when they happened. Example: 2.3 km
@@ -1608,7 +1611,7 @@ public class Movement : UnityEngine.MonoBehaviour
     {
         uint lucky = 0;
         UnityScript.Lang.Array arrMoneys = new UnityScript.Lang.Array(new object[]{5, 10, 25, 100});
-        if (recent == 481) lucky = 4;
+        if (recent == 481) lucky = 3;
         else
         {
             // Apart from the value checked above: 1–500 gives 25, 501–700 gives 5, 701–900 gives

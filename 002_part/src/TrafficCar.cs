@@ -97,7 +97,8 @@ public class TrafficCar : MonoBehaviour
             {
                 lastAngle += 180;
                 roadAngle += 180;
-                object prevObject = allWaypoints[(int) ((int) waypointIndex - 1L)];
+                waypointIndex = (uint) ((int) waypointIndex - 1L);
+                object prevObject = allWaypoints[(int) waypointIndex];
                 if (!(prevObject is Transform))
                 {
                     prevObject = RuntimeServices.Coerce(prevObject, typeof(Transform));
