@@ -71,7 +71,11 @@ namespace UnityEngine
                 else if (c.Ready()) Advance(c);
             }
             Phase("LateUpdate");
-            Phase("OnGUI");
+            foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
+            {
+                Event.current = new Event { type = type };
+                Phase("OnGUI");
+            }
             foreach (AsyncOperation load in loads.ToList()) load.Step();
             Input.EndFrame();
             FlushDestroys();

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's services: PlayerPrefs, Input, Time, Screen, Application,
-// Resources, RenderSettings, Debug, and the renderer's and editor's GUI, GUIUtility and Gizmos
-// (no-ops here).
+// Resources, RenderSettings, Debug, the GUI event, and the renderer's and editor's GUI,
+// GUIUtility and Gizmos (no-ops here).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -163,6 +163,15 @@ namespace UnityEngine
     }
 
     public enum ScaleMode { StretchToFill }
+
+    public enum EventType { Layout, Repaint }
+
+    /// <summary>The GUI event that OnGUI is running for; each frame has a Layout, then a Repaint.</summary>
+    public sealed class Event
+    {
+        public static Event current;
+        public EventType type;
+    }
 
     public static class GUI
     {

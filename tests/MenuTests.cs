@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,6 +10,15 @@ public class MenuTests : Play
     {
         Input.pressedKeys.Add(KeyCode.Escape);
         Frames();
+    }
+
+    /// <summary>Runs a step with a device language's number and date formats.</summary>
+    static void InCulture(string name, Action step)
+    {
+        CultureInfo before = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(name);
+        try { step(); }
+        finally { CultureInfo.CurrentCulture = before; }
     }
 
     static T Button<T>(Scenes.Garage g) where T : Component
@@ -365,27 +375,46 @@ public class MenuTests : Play
         SwitchEnginePalette engineButton = Scenes.Script<SwitchEnginePalette>("engine_button");
         colorButton.colorPalette = engineButton.colorPalette = color;
         colorButton.enginePalette = engineButton.enginePalette = engine;
-        Click(colorButton.gameObject);
-        Assert.Equal(0.2f, color.transform.position.y);
-        Assert.Equal(0.2f, engine.transform.position.y);
-        Click(colorButton.gameObject);
-        Assert.Equal(0, color.transform.position.y);
-        Click(engineButton.gameObject);
-        Assert.Equal(0, engine.transform.position.y);
-        Assert.Equal(0.2f, color.transform.position.y);
+        // A language that writes 0.2 as "0,2" toggles them the same way.
+        InCulture("de-DE", () =>
+        {
+            Click(colorButton.gameObject);
+            Assert.Equal(0.2f, color.transform.position.y);
+            Assert.Equal(0.2f, engine.transform.position.y);
+            Click(colorButton.gameObject);
+            Assert.Equal(0, color.transform.position.y);
+            Click(engineButton.gameObject);
+            Assert.Equal(0, engine.transform.position.y);
+            Assert.Equal(0.2f, color.transform.position.y);
+        });
     }
 
     [Fact]
     public void TheHotOfferCountsDownWithinFortyEightHours()
     {
-        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddHours(-1.5).AddSeconds(-20).ToString());
+        // The start stored on the first run still reads after the device's language changes.
+        InCulture("th-TH", () =>
+        {
+            Scenes.Script<HotOffer>("first_offer").timerText = Scenes.Obj("first_text").AddComponent<GUIText>();
+            Frames();
+        });
+        HotOffer again = null;
+        InCulture("en-US", () =>
+        {
+            again = Scenes.Script<HotOffer>("offer_again");
+            again.timerText = again.gameObject.AddComponent<GUIText>();
+            Frames();
+        });
+        Assert.StartsWith("47:59:", again.timerText.text);
+
+        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddHours(-1.5).AddSeconds(-20).ToString(CultureInfo.InvariantCulture));
         HotOffer offer = Scenes.Script<HotOffer>("hot_offer");
         offer.timerText = offer.gameObject.AddComponent<GUIText>();
         Frames();
         Assert.True(offer.gameObject.activeSelf);
         Assert.StartsWith("46:29:", offer.timerText.text);
 
-        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddHours(-49).ToString());
+        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddHours(-49).ToString(CultureInfo.InvariantCulture));
         HotOffer late = Scenes.Script<HotOffer>("late_offer");
         late.timerText = late.gameObject.AddComponent<GUIText>();
         Frames();
@@ -394,7 +423,7 @@ public class MenuTests : Play
 
     static DailyRewards Rewards(double daysAgo)
     {
-        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddDays(-daysAgo).ToString());
+        PlayerPrefs.SetString("OFFER_TIME", DateTime.Now.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture));
         DailyRewards rewards = Scenes.Script<DailyRewards>("daily_rewards");
         rewards.rewardsIcons = new GameObject[10];
         rewards.rewardUsed = new GameObject[10];
@@ -417,7 +446,8 @@ public class MenuTests : Play
     {
         PlayerPrefs.SetString("REWARDS_0", "USED");
         DailyRewards rewards = Rewards(2.7);
-        Frames();
+        // The stored offer time reads the same under another device language.
+        InCulture("th-TH", () => Frames());
         Assert.True(rewards.rewardUsed[0].activeSelf);
         Assert.True(rewards.rewardUnused[1].activeSelf);
         Assert.False(rewards.rewardUsed[2].activeSelf || rewards.rewardUnused[2].activeSelf);
@@ -585,6 +615,8 @@ public class MenuTests : Play
         GUIAligmentText text = Scenes.Text("text", null).gameObject.AddComponent<GUIAligmentText>();
         text.guiText.fontSize = 40;
         text.marginLeft = 10;
+        GUIAligmentText defaultSize = Scenes.Text("default_size_text", null).gameObject.AddComponent<GUIAligmentText>();
+        defaultSize.marginLeft = 10;
         FitWindow fit = Scenes.Tex("background", null).gameObject.AddComponent<FitWindow>();
         Frames();
         Rect inset = box.guiTexture.pixelInset;
@@ -595,6 +627,7 @@ public class MenuTests : Play
         Assert.Equal(3, box.transform.position.z);
         Assert.Equal(68, text.guiText.fontSize);
         Assert.Equal(new Vector2(977, 540), text.guiText.pixelOffset);
+        Assert.Equal(new Vector2(977, 540), defaultSize.guiText.pixelOffset);
         Assert.Equal(new Rect(0, 0, 1920, 1080), fit.guiTexture.pixelInset);
     }
 

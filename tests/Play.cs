@@ -35,6 +35,14 @@ public abstract class Play
         Frames();
     }
 
+    /// <summary>Finger 0, slid off what it touched, lifts at the screen's corner, outside every
+    /// button and the wheel's half.</summary>
+    protected static void LiftOutside()
+    {
+        Input.touches = new[] { new UnityEngine.Touch { fingerId = 0, phase = TouchPhase.Ended, position = new Vector2(-1, -1) } };
+        Frames();
+    }
+
     protected static Scenes.Garage Garage()
     {
         Scenes.Garage garage = Scenes.BuildGarage();

@@ -19,13 +19,14 @@ public class RaceTests : Play
     }
 
     /// <summary>Holds the up arrow, reaching a road end every second so the road keeps growing.</summary>
-    static void Drive(Scenes.Race race, int frames)
+    static void Drive(Scenes.Race race, int frames, System.Action<int> eachFrame = null)
     {
         Input.heldKeys.Add(KeyCode.UpArrow);
         for (int i = 1; i <= frames; i++)
         {
             if (i % 30 == 0) race.Tracker.SendMessage("OnTriggerEnter", race.roadEnd.GetComponent<Collider>());
             Frames();
+            eachFrame?.Invoke(i);
         }
         Input.heldKeys.Remove(KeyCode.UpArrow);
     }
@@ -95,6 +96,14 @@ public class RaceTests : Play
         Assert.True(int.Parse(m.speedLabel.text) < speed);
         Touch(race.brake, TouchPhase.Ended);
         Assert.False(m.backLightObject.activeSelf);
+
+        // A finger slid off a pedal releases it wherever it lifts.
+        Touch(race.brake);
+        LiftOutside();
+        Assert.False(m.backLightObject.activeSelf);
+        Touch(race.gas);
+        LiftOutside();
+        Assert.Equal(0, m.force);
     }
 
     [Fact]
@@ -102,7 +111,16 @@ public class RaceTests : Play
     {
         Scenes.Race race = Race();
         Movement m = race.Movement;
-        Drive(race, 300);
+        // Each upshift drops the rpm under the next shift point, so no gear is skipped.
+        int shifts = 0, lastShift = -1;
+        Drive(race, 300, frame =>
+        {
+            if (m.gearSound.audio.plays == shifts) return;
+            Assert.NotEqual(lastShift + 1, frame);
+            shifts = m.gearSound.audio.plays;
+            lastShift = frame;
+        });
+        Assert.Equal(4, shifts);
         Input.heldKeys.Add(KeyCode.DownArrow);
         Frames();
         Assert.True(m.skidmarkSound.audio.isPlaying);
@@ -134,7 +152,17 @@ public class RaceTests : Play
         Frames();
         Input.touches = new[] { new UnityEngine.Touch { position = new Vector2(150, 100), deltaPosition = new Vector2(50, 0), phase = TouchPhase.Moved } };
         Frames();
-        Assert.True(race.Movement.whellPosX > 0);
+        // One move step, taken once however many GUI events the frame has.
+        Assert.Equal(0.125f / 40, race.Movement.whellPosX, 6);
+
+        // The finger lifts off the wheel's half of the screen; a new finger then steers.
+        LiftOutside();
+        float x = race.Movement.whellPosX;
+        Input.touches = new[] { new UnityEngine.Touch { fingerId = 1, position = new Vector2(100, 100), phase = TouchPhase.Began } };
+        Frames();
+        Input.touches = new[] { new UnityEngine.Touch { fingerId = 1, position = new Vector2(150, 100), deltaPosition = new Vector2(50, 0), phase = TouchPhase.Moved } };
+        Frames();
+        Assert.True(race.Movement.whellPosX > x);
         Drive(race, 30);
         Assert.True(race.Movement.carContainer.transform.localPosition.x > 0);
     }
@@ -219,6 +247,23 @@ public class RaceTests : Play
         Drive(race, 900);
         System.Console.SetOut(output);
         Assert.DoesNotContain("TrafficCar", log.ToString());
+
+        // Heading 350 back along a lane that bent right at its middle waypoint, a car bends left.
+        var lane = new Transform[3];
+        for (int i = 2; i >= 0; i--)
+        {
+            lane[i] = Scenes.Obj("bend_wp_" + i).transform;
+            lane[i].localEulerAngles = new Vector3(0, i == 2 ? 170 : i * 35, 0);
+            if (i < 2) lane[i].position = lane[i + 1].position + Quaternion.Euler(0, 350 - 35 * (1 - i), 0) * Vector3.forward * 10;
+        }
+        TrafficCar back = ((GameObject)Object.Instantiate(race.trafficPrefab)).GetComponent<TrafficCar>();
+        back.laneName = "XX";
+        back.allWaypoints = new UnityScript.Lang.Array(lane);
+        back.allRoads = race.allRoads;
+        back.waypointIndex = 2;
+        Frames(20);
+        Assert.Same(lane[0], back.nextWaypoint);
+        Assert.InRange(back.transform.eulerAngles.y, 315, 349);
     }
 
     [Fact]
@@ -460,6 +505,9 @@ public class RaceTests : Play
         Touch(race.horn, TouchPhase.Ended);
         Assert.False(m.hornSound.audio.isPlaying);
         Assert.False(m.lightObject.activeSelf);
+        Touch(race.horn);
+        LiftOutside();
+        Assert.False(m.hornSound.audio.isPlaying);
     }
 
     [Fact]

@@ -17,8 +17,8 @@ public class Car : MonoBehaviour
 	public GameObject go;
 
 	/// <summary>
-	/// Stats are on a 0–100 scale, and carChange caps them at 100 when upgrading. Price is fixed
-	/// when the car is built and has no setter that changes it.
+	/// Stats are on a 0–100 scale, and carChange caps them at 100 when upgrading. Price is set
+	/// when the car is built, or by setCarPrice from its text.
 	/// </summary>
 	public Car(string cname, int cspeed, int chandling, int cbraking, GameObject go, int cavailable, string color, string refcolor , int cprice)
 	{
@@ -35,7 +35,7 @@ public class Car : MonoBehaviour
 
 	public void setCarPrice(string p)
 	{
-		carName = p;
+		carPrice = int.Parse(p);
 	}
 
 	public void setCarName(string s)

@@ -90,6 +90,8 @@ public class Break: UnityEngine.MonoBehaviour
                             break;
                     }
                 }
+            } else if (touches[i].fingerId == fingerId && (touches[i].phase == UnityEngine.TouchPhase.Ended || touches[i].phase == UnityEngine.TouchPhase.Canceled)) {
+                touchEnded();
             }
         }
     }

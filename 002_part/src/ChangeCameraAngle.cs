@@ -40,7 +40,7 @@ public class ChangeCameraAngle : MonoBehaviour
         if (object.Equals(angleIndex, 0))
         {
             // Assigning Transform.parent keeps the world pose and changes the local values.
-            // Setting the parent first makes the offsets below relative to the tracker.
+            // Each view sets the parent first, so its offsets are relative to that parent.
             cam.transform.parent = tracker.transform;
             float z = -5.85f;
             Vector3 localPos = cam.transform.localPosition;
@@ -80,6 +80,7 @@ public class ChangeCameraAngle : MonoBehaviour
         {
             if (object.Equals(angleIndex, 1))
             {
+                cam.transform.parent = tracker.transform;
                 float z = -4.8f;
                 Vector3 localPos = cam.transform.localPosition;
                 float _z;
@@ -95,7 +96,6 @@ public class ChangeCameraAngle : MonoBehaviour
                 float _x;
                 localPos3.x = _x = x;
                 cam.transform.localPosition = localPos3;
-                cam.transform.parent = tracker.transform;
                 float xRotDegree = 15f;
                 Vector3 localRot = cam.transform.localEulerAngles;
                 float _xRotDegree;
@@ -119,6 +119,7 @@ public class ChangeCameraAngle : MonoBehaviour
                 {
                     // View 2 uses a positive z and is parented to the car container instead of the
                     // tracker.
+                    cam.transform.parent = carContainer.transform;
                     float z = 5.5f;
                     Vector3 localPos = cam.transform.localPosition;
                     float _z;
@@ -134,7 +135,6 @@ public class ChangeCameraAngle : MonoBehaviour
                     float _xRotDegree;
                     localRot.x = _xRotDegree = xRotDegree;
                     cam.transform.localEulerAngles = localRot;
-                    cam.transform.parent = carContainer.transform;
                     int x = 0;
                     Vector3 localPos3 = cam.transform.localPosition;
                     float _x;
@@ -222,8 +222,8 @@ public class ChangeCameraAngle : MonoBehaviour
         // The hit area is rebuilt every frame from the GUITexture inset, so it follows changes to
         // the inset.
         thisRect = new UnityEngine.Rect(transform.guiTexture.pixelInset.x, transform.guiTexture.pixelInset.y, transform.guiTexture.pixelInset.width, transform.guiTexture.pixelInset.height);
-        // End and cancel count only inside the rect. A release outside it leaves beginFlag set
-        // until a later touch ends or cancels inside.
+        // Begin and stationary count only inside the rect; an end or cancel anywhere clears
+        // beginFlag.
         for (int i = 0, u = Input.touches.Length; i < u; i++)
         {
             Touch touch = Input.touches[i];
@@ -234,12 +234,12 @@ public class ChangeCameraAngle : MonoBehaviour
                 touchBegin();
             }
             //On Touch Ended
-            if (touch.phase == TouchPhase.Ended && thisRect.Contains(touchpoint))
+            if (touch.phase == TouchPhase.Ended)
             {
                 touchEnded();
             }
             //On Touch Canceled
-            if (touch.phase == TouchPhase.Canceled && thisRect.Contains(touchpoint))
+            if (touch.phase == TouchPhase.Canceled)
             {
                 touchCanceled();
             }

@@ -18,8 +18,8 @@ public class DailyRewards : MonoBehaviour
 	void Start ()
 	{
 		// With no stored offer time, the current time is used, so the day index comes out as 0.
-		string st1 = PlayerPrefs.GetString("OFFER_TIME",System.DateTime.Now.ToString());
-	    System.DateTime oDate1 = System.Convert.ToDateTime(st1);
+		string st1 = PlayerPrefs.GetString("OFFER_TIME",System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
+	    System.DateTime oDate1 = System.Convert.ToDateTime(st1, System.Globalization.CultureInfo.InvariantCulture);
 	    System.TimeSpan oDiff_1 = oDate1 - System.DateTime.Now; 
 		// The difference is negative once time has passed, and the cast truncates toward zero. For
 		// example, 2.7 days elapsed gives -2, which Abs turns into day 2.

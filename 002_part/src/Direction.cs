@@ -67,6 +67,8 @@ public class Direction : MonoBehaviour
 
 	//Draws the wheel and handles the finger input on it.
 	void OnGUI () {
+		// OnGUI runs for several events a frame; the wheel is drawn and moved once, on Repaint.
+		if (Event.current.type != EventType.Repaint) return;
 		
 		//Rotating wheel pivot 
 		GUIUtility.RotateAroundPivot(angle2, new Vector2(75,Screen.height));
@@ -150,6 +152,12 @@ public class Direction : MonoBehaviour
 				}
 		      
 		    }
+		  }
+		  //The finger that owns the wheel frees it wherever it is raised.
+		  else if (touch.fingerId == fingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
+		      action = false;
+		      action2 = false;
+		      fingerId = -1;
 		  }
 		}
 		

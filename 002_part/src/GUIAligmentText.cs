@@ -37,12 +37,12 @@ public class GUIAligmentText : MonoBehaviour
 		float x = (x1*thisFontSize)/width;
 		transform.guiText.fontSize = (int)x;
 		
-		// x/thisFontSize is the same screen factor, so margins scale like the font, and zero
-		// margins stay zero.
-		marginLeft = (int)((marginLeft == 0) ? marginLeft : x * marginLeft /thisFontSize);
-		marginRight = (int)((marginRight == 0) ? marginRight : x * marginRight /thisFontSize);
-		marginTop= (int)((marginTop == 0) ? marginTop : x * marginTop /thisFontSize);
-		marginBottom = (int)((marginBottom == 0) ? marginBottom : x * marginBottom /thisFontSize);
+		// x1/width is the same screen factor, so margins scale like the font, even for a font
+		// size of 0, and zero margins stay zero.
+		marginLeft = (int)((marginLeft == 0) ? marginLeft : x1 * marginLeft /width);
+		marginRight = (int)((marginRight == 0) ? marginRight : x1 * marginRight /width);
+		marginTop= (int)((marginTop == 0) ? marginTop : x1 * marginTop /width);
+		marginBottom = (int)((marginBottom == 0) ? marginBottom : x1 * marginBottom /width);
 		
 		int screenHeight = Screen.height;
 		int screenWidth = Screen.width;

@@ -86,6 +86,10 @@ public class Gas : MonoBehaviour
 					}
 				}
 			}
+			else if (touchTemp.fingerId == fingerId && (touchTemp.phase == TouchPhase.Ended || touchTemp.phase == TouchPhase.Canceled))
+			{
+				touchEnded();
+			}
 		}
 	}
 }

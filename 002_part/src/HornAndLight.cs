@@ -110,6 +110,10 @@ public class HornAndLight : MonoBehaviour
 					}
 				}
 			}
+			else if (touchTemp.fingerId == fingerId && (touchTemp.phase == TouchPhase.Ended || touchTemp.phase == TouchPhase.Canceled))
+			{
+				touchEnded();
+			}
 		}
 	}
 }

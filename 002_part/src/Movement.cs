@@ -196,7 +196,7 @@ public class Movement : UnityEngine.MonoBehaviour
         this.gearRatios[0] = 3.5f;
         this.gearRatios[1] = 2f;
         this.gearRatios[2] = 1.15f;
-        this.gearRatios[3] = 1.25f;
+        this.gearRatios[3] = 0.85f;
         this.gearRatios[4] = 0.6f;
         this.torqueRatios[0] = 6.5f;
         this.torqueRatios[1] = 5f;
@@ -283,7 +283,7 @@ public class Movement : UnityEngine.MonoBehaviour
             UnityEngine.RenderSettings.skybox = (this.skyboxClear);
             this.directLight.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)255, (byte)1);
             this.rainParticle.active = false;
-            this.snowParticle.active = true;
+            this.snowParticle.active = false;
         }
         string myGameMode = UnityEngine.PlayerPrefs.GetString("GAME_MODE", "ONE_WAY");
         // Score multiplier per mode, applied only in updateReportScreen: 1.3 for TWO_WAY, 2.0 for
@@ -1248,22 +1248,21 @@ public class Movement : UnityEngine.MonoBehaviour
         this.totalScore.text = this.score.ToString();
         UnityEngine.AndroidJavaClass unityPlayer = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
         UnityEngine.AndroidJavaObject currentActivity = unityPlayer.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-        object arrayOfAchievement = null;
+        System.Collections.Generic.List<int> arrayOfAchievement = new System.Collections.Generic.List<int>();
         int f16My = UnityEngine.PlayerPrefs.GetInt("PP_F16", 0);
-        // Each later match replaces arrayOfAchievement, so at most one id is sent per call: the
-        // last one matched in code order. The flags are saved for every threshold crossed, so each
-        // one fires only once.
+        // Every threshold crossed adds its id, and all of them are sent in one call. The flags are
+        // saved for every threshold crossed, so each one fires only once.
         if (f16My + this.f16StrikeValue > 20 && UnityEngine.PlayerPrefs.GetString("PP_F16_FLAG_20", "FALSE") == "FALSE")
         {
             UnityEngine.PlayerPrefs.SetString("PP_F16_FLAG_20", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 3 };
+            arrayOfAchievement.Add(3);
         }
         if (f16My + this.f16StrikeValue > 1000 && UnityEngine.PlayerPrefs.GetString("PP_F16_FLAG_1000", "FALSE") == "FALSE")
         {
             UnityEngine.PlayerPrefs.SetString("PP_F16_FLAG_1000", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 1 };
+            arrayOfAchievement.Add(1);
         }
         UnityEngine.PlayerPrefs.SetInt("PP_F16", f16My + this.f16StrikeValue);
         UnityEngine.PlayerPrefs.Save();
@@ -1272,13 +1271,13 @@ public class Movement : UnityEngine.MonoBehaviour
         {
             UnityEngine.PlayerPrefs.SetString("PP_MISSILE_FLAG_20", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 4 };
+            arrayOfAchievement.Add(4);
         }
         if (missileMy + this.missileAttackValue > 1000 && UnityEngine.PlayerPrefs.GetString("PP_MISSILE_FLAG_1000", "FALSE") == "FALSE")
         {
             UnityEngine.PlayerPrefs.SetString("PP_MISSILE_FLAG_1000", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 2 };
+            arrayOfAchievement.Add(2);
         }
         UnityEngine.PlayerPrefs.SetInt("PP_MISSILE", missileMy + this.missileAttackValue);
         UnityEngine.PlayerPrefs.Save();
@@ -1290,26 +1289,26 @@ public class Movement : UnityEngine.MonoBehaviour
         {
             UnityEngine.PlayerPrefs.SetString("PP_DESTROY_FLAG_100", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 6 };
+            arrayOfAchievement.Add(6);
         }
         if (destroyTotal > 1000 && UnityEngine.PlayerPrefs.GetString("PP_DESTROY_FLAG_1000", "FALSE") == "FALSE")
         {
             UnityEngine.PlayerPrefs.SetString("PP_DESTROY_FLAG_1000", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 7 };
+            arrayOfAchievement.Add(7);
         }
         if (destroyTotal > 5000 && UnityEngine.PlayerPrefs.GetString("PP_DESTROY_FLAG_5000", "FALSE") == "FALSE")
         {
             UnityEngine.PlayerPrefs.SetString("PP_DESTROY_FLAG_5000", "TRUE");
             UnityEngine.PlayerPrefs.Save();
-            arrayOfAchievement = new int[] { 8 };
+            arrayOfAchievement.Add(8);
         }
         UnityEngine.PlayerPrefs.SetInt("PP_DESTROY", (int)destroyTotal);
         UnityEngine.PlayerPrefs.Save();
         // Calls an "achievement" method on the current Android activity, passing a Java int array.
-        if (!object.ReferenceEquals(arrayOfAchievement, null))
+        if (arrayOfAchievement.Count > 0)
         {
-            System.IntPtr rawArray = UnityEngine.AndroidJNIHelper.ConvertToJNIArray((System.Array)arrayOfAchievement);
+            System.IntPtr rawArray = UnityEngine.AndroidJNIHelper.ConvertToJNIArray(arrayOfAchievement.ToArray());
             UnityEngine.jvalue[] pargs = new UnityEngine.jvalue[1];
             pargs[0].l = rawArray;
             System.IntPtr m = UnityEngine.AndroidJNIHelper.GetMethodID(currentActivity.GetRawClass(), "achievement");

@@ -18,7 +18,7 @@ public class SwitchEnginePalette : MonoBehaviour
 		}
 		
 		// Only exactly "0.2" drops to 0; any other y becomes 0.2.
-		if (enginePalette.transform.position.y.ToString() == "0.2")
+		if (enginePalette.transform.position.y.ToString(System.Globalization.CultureInfo.InvariantCulture) == "0.2")
 		{
 			int yPositionValue = 0;
 			Vector3 position = enginePalette.transform.position;

@@ -175,15 +175,15 @@ public class TrafficCar : MonoBehaviour
             {
                 // Heading moves from lastAngle toward roadAngle in proportion to the distance
                 // covered. E.g. lastAngle 0, roadAngle 35, roadDistance 20 and distance 10 give
-                // 10*(35/20)+0.415 = 17.915. Past ±325 the 360 offset takes the short way round:
-                // lastAngle 340, roadAngle 15 gives a difference of 35, not -325.
-                if (!(lastAngle <= 325) && !(lastAngle >= 360))
+                // 10*(35/20)+0.415 = 17.915. When roadAngle has wrapped past ±360 the 360 offset
+                // takes the short way round: lastAngle 340, roadAngle 15 gives a difference of 35,
+                // not -325.
+                if (lastAngle - roadAngle > 180)
                 {
                     eulerAngle = ((roadDistance - distance) *
                                   ((roadAngle + 360 - lastAngle) / roadDistance)) + angleFix;
                 }
-                else if (!(lastAngle >= -325) &&
-                         !(lastAngle <= -360))
+                else if (roadAngle - lastAngle > 180)
                 {
                     eulerAngle = ((roadDistance - distance) *
                                   ((roadAngle + -360 - lastAngle) / roadDistance)) + angleFix;
