@@ -30,33 +30,26 @@ public class GUIGotoMenu3 : MonoBehaviour {
 			getScript.guiScreens[6].active = false;
 			// Every other screen is parked off view at x = 2 and only screen 2 moves to x = 0.
 			// guiScreens needs at least seven entries.
-			int x = 2;
 			Vector3 menu_main_position = getScript.guiScreens[0].transform.position;
-			menu_main_position.x = x;
+			menu_main_position.x = 2;
 			getScript.guiScreens[0].transform.position = menu_main_position;
-			int y = 2;
 			Vector3 menu_settings_position = getScript.guiScreens[1].transform.position;
-			menu_settings_position.x = y;
+			menu_settings_position.x = 2;
 			getScript.guiScreens[1].transform.position = menu_settings_position;
-			int z = 0;
 			Vector3 menu_mode_position = getScript.guiScreens[2].transform.position;
-			menu_mode_position.x = z;
+			menu_mode_position.x = 0;
 			getScript.guiScreens[2].transform.position = menu_mode_position;
-			int zz = 2;
 			Vector3 menu_credits_position = getScript.guiScreens[3].transform.position;
-			menu_credits_position.x = zz;
+			menu_credits_position.x = 2;
 			getScript.guiScreens[3].transform.position = menu_credits_position;
-			int zzz = 2;
 			Vector3 menu_selfcars_position = getScript.guiScreens[4].transform.position;
-			menu_selfcars_position.x = zzz;
+			menu_selfcars_position.x = 2;
 			getScript.guiScreens[4].transform.position = menu_selfcars_position;
-			int zzzz = 2;
 			Vector3 menu_highscores_position = getScript.guiScreens[5].transform.position;
-			menu_highscores_position.x = zzzz;
+			menu_highscores_position.x = 2;
 			getScript.guiScreens[5].transform.position = menu_highscores_position;
-			int zzzzz = 2;
 			Vector3 menu_gamemode_position = getScript.guiScreens[6].transform.position;
-			menu_gamemode_position.x = zzzzz;
+			menu_gamemode_position.x = 2;
 			getScript.guiScreens[6].transform.position = menu_gamemode_position;
 		}
 	}
