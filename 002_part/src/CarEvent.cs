@@ -104,13 +104,11 @@ public class CarEvent : MonoBehaviour
             {
                 float yPos = 13.6f;
                 Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                float _yPos;
-                currentRot.x = _yPos = yPos;
+                currentRot.x = yPos;
                 turboParticalObject.transform.localEulerAngles = currentRot;
                 float xPos = 3.916256f;
                 Vector3 localPos = turboParticalObject.transform.localPosition;
-                float _xPos;
-                localPos.y = _xPos = xPos;
+                localPos.y = xPos;
                 turboParticalObject.transform.localPosition = localPos;
             }
             else
@@ -119,13 +117,11 @@ public class CarEvent : MonoBehaviour
                 {
                     float yPos = 13.6f;
                     Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                    float _yPos;
-                    currentRot.x = _yPos = yPos;
+                    currentRot.x = yPos;
                     turboParticalObject.transform.localEulerAngles = currentRot;
                     float xPos = 3.916256f;
                     Vector3 localPos = turboParticalObject.transform.localPosition;
-                    float _xPos;
-                    localPos.y = _xPos = xPos;
+                    localPos.y = xPos;
                     turboParticalObject.transform.localPosition = localPos;
                 }
                 else
@@ -134,13 +130,11 @@ public class CarEvent : MonoBehaviour
                     {
                         int yPos = 0;
                         Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                        float _yPos;
-                        currentRot.x = _yPos = yPos;
+                        currentRot.x = yPos;
                         turboParticalObject.transform.localEulerAngles = currentRot;
                         int xPos = 0;
                         Vector3 localPos = turboParticalObject.transform.localPosition;
-                        float _xPos;
-                        localPos.y = _xPos = xPos;
+                        localPos.y = xPos;
                         turboParticalObject.transform.localPosition = localPos;
                     }
                 }

@@ -57,13 +57,11 @@ public class ChooseRocketTarget : MonoBehaviour
         cam.fieldOfView = 70f;
         float yRotDegree = 40f;
         Vector3 localRot = cam.transform.localEulerAngles;
-        float _yRotDegree;
-        localRot.x = _yRotDegree = yRotDegree;
+        localRot.x = yRotDegree;
         cam.transform.localEulerAngles = localRot;
         float yPos = 25f;
         Vector3 localPos = cam.transform.localPosition;
-        float _yPos;
-        localPos.y = _yPos = yPos;
+        localPos.y = yPos;
         cam.transform.localPosition = localPos;
         cam.animation.Play("ChooseRocketTarget");
         return false;

@@ -21,13 +21,11 @@ public class ChooseTarget : MonoBehaviour
                 // Example: with width 64 and touch x 300, the inset x becomes 268.
                 float xPos = touchPos.x - (targetPointer.guiTexture.pixelInset.width / 2);
                 Rect localRect = targetPointer.guiTexture.pixelInset;
-                float _xPos;
-                localRect.x = _xPos = xPos;
+                localRect.x = xPos;
                 targetPointer.guiTexture.pixelInset = localRect;
                 float yPos = touchPos.y - (targetPointer.guiTexture.pixelInset.height / 2);
                 Rect localRect2 = targetPointer.guiTexture.pixelInset;
-                float _yPos;
-                localRect2.y = _yPos = yPos;
+                localRect2.y = yPos;
                 targetPointer.guiTexture.pixelInset = localRect2;
             }
         }

@@ -66,23 +66,19 @@ public class DestroyMilitaryBase : MonoBehaviour
             cam_o.transform.parent = tracker.transform;
             float z = -5.85f;
             Vector3 localPos = cam_o.transform.localPosition;
-            float _z;
-            localPos.z = _z = z;
+            localPos.z = z;
             cam_o.transform.localPosition = localPos;
             int x = 0;
             Vector3 localPos2 = cam_o.transform.localPosition;
-            float _x;
-            localPos2.x = _x = x;
+            localPos2.x = x;
             cam_o.transform.localPosition = localPos2;
             float y = 3.5f;
             Vector3 localPos3 = cam_o.transform.localPosition;
-            float _y;
-            localPos3.y = _y = y;
+            localPos3.y = y;
             cam_o.transform.localPosition = localPos3;
             float xRotDegree = 13f;
             Vector3 localRot = cam_o.transform.localEulerAngles;
-            float _xRotDegree;
-            localRot.x = _xRotDegree = xRotDegree;
+            localRot.x = xRotDegree;
             cam_o.transform.localEulerAngles = localRot;
         }
         else
@@ -92,24 +88,20 @@ public class DestroyMilitaryBase : MonoBehaviour
                 cam_o = GameObject.Find("tracker/camera");
                 float z = -4.8f;
                 Vector3 localPos = cam_o.transform.localPosition;
-                float _z;
-                localPos.z = _z = z;
+                localPos.z = z;
                 cam_o.transform.localPosition = localPos;
                 float y = 2.5f;
                 Vector3 localPos2 = cam_o.transform.localPosition;
-                float _y;
-                localPos2.y = _y = y;
+                localPos2.y = y;
                 cam_o.transform.localPosition = localPos2;
                 int x = 0;
                 Vector3 localPos3 = cam_o.transform.localPosition;
-                float _x;
-                localPos3.x = _x = x;
+                localPos3.x = x;
                 cam_o.transform.localPosition = localPos3;
                 cam_o.transform.parent = tracker.transform;
                 float xRotDegree = 15f;
                 Vector3 localRot = cam_o.transform.localEulerAngles;
-                float _xRotDegree;
-                localRot.x = _xRotDegree = xRotDegree;
+                localRot.x = xRotDegree;
                 cam_o.transform.localEulerAngles = localRot;
             }
             else
@@ -119,24 +111,20 @@ public class DestroyMilitaryBase : MonoBehaviour
                     cam_o = GameObject.Find("tracker/car_container/camera");
                     float z = 5.5f;
                     Vector3 localPos = cam_o.transform.localPosition;
-                    float _z;
-                    localPos.z = _z = z;
+                    localPos.z = z;
                     cam_o.transform.localPosition = localPos;
                     float y = 2.5f;
                     Vector3 localPos2 = cam_o.transform.localPosition;
-                    float _y;
-                    localPos2.y = _y = y;
+                    localPos2.y = y;
                     cam_o.transform.localPosition = localPos2;
                     float xRotDegree = 3f;
                     Vector3 localRot = cam_o.transform.localEulerAngles;
-                    float _xRotDegree;
-                    localRot.x = _xRotDegree = xRotDegree;
+                    localRot.x = xRotDegree;
                     cam_o.transform.localEulerAngles = localRot;
                     cam_o.transform.parent = carContainer.transform;
                     int x = 0;
                     Vector3 localPos3 = cam_o.transform.localPosition;
-                    float _x;
-                    localPos3.x = _x = x;
+                    localPos3.x = x;
                     cam_o.transform.localPosition = localPos3;
                 }
                 else
@@ -145,18 +133,15 @@ public class DestroyMilitaryBase : MonoBehaviour
                     cam_o.transform.parent = tracker.transform;
                     float z = -5.85f;
                     Vector3 localPos = cam_o.transform.localPosition;
-                    float _z;
-                    localPos.z = _z = z;
+                    localPos.z = z;
                     cam_o.transform.localPosition = localPos;
                     float y = 3.5f;
                     Vector3 localPos2 = cam_o.transform.localPosition;
-                    float _y;
-                    localPos2.y = _y = y;
+                    localPos2.y = y;
                     cam_o.transform.localPosition = localPos2;
                     int x = 0;
                     Vector3 localPos3 = cam_o.transform.localPosition;
-                    float _x;
-                    localPos3.x = _x = x;
+                    localPos3.x = x;
                     cam_o.transform.localPosition = localPos3;
                 }
             }
