@@ -13,10 +13,9 @@ public class CallF16: UnityEngine.MonoBehaviour
     public CallF16() {}
     
     public virtual bool touchBegin() {
-        var retVal = true;
         bool result = false;
         // A missing key counts as "TRUE"; only the exact string "FALSE" blocks the bonus.
-        if (((beginFlag == retVal) || (UnityEngine.PlayerPrefs.GetString("BONUS_AVAILABLE", "TRUE") == "FALSE"))) {
+        if (((beginFlag == true) || (UnityEngine.PlayerPrefs.GetString("BONUS_AVAILABLE", "TRUE") == "FALSE"))) {
             result = false;
         } else {
             // Set before the tracker check, so a press without a tracker still holds the latch

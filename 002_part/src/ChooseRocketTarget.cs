@@ -34,21 +34,16 @@ public class ChooseRocketTarget : MonoBehaviour
         // Only tagged cars present right now get frozen. Objects without a TrafficCar component
         // are skipped.
         GameObject[] trafficArr = GameObject.FindGameObjectsWithTag("TrafficCarPrefab");
-        GameObject traf;
-        foreach (GameObject traf_loopVariable in trafficArr)
+        foreach (GameObject traf in trafficArr)
         {
-            traf = traf_loopVariable;
             TrafficCar trafficCarComp = (TrafficCar)traf.GetComponent(typeof(TrafficCar));
-            if (((trafficCarComp) != null))
+            if (trafficCarComp != null)
             {
                 trafficCarComp.freezeTrafficFlag = true;
-                trafficCarComp = null;
             }
         }
-        GameObject g;
-        foreach (GameObject g_loopVariable in hideScreenArr)
+        foreach (GameObject g in hideScreenArr)
         {
-            g = g_loopVariable;
             g.active = false;
         }
         rocketScreen.active = true;

@@ -25,15 +25,12 @@ public class DestroyMilitaryBase : MonoBehaviour
         // Unfreezes the player and every tagged traffic car that ChooseRocketTarget froze.
         movementScript.freezeTrafficFlag = false;
         GameObject[] trafficArr = GameObject.FindGameObjectsWithTag("TrafficCarPrefab");
-        GameObject traf;
-        foreach (GameObject traf_loopVariable in trafficArr)
+        foreach (GameObject traf in trafficArr)
         {
-            traf = traf_loopVariable;
             TrafficCar trafficCarComp = (TrafficCar)traf.GetComponent(typeof(TrafficCar));
-            if (((trafficCarComp) != null))
+            if (trafficCarComp != null)
             {
                 trafficCarComp.freezeTrafficFlag = false;
-                trafficCarComp = null;
             }
         }
         // The name requires an instantiated container. The nuke spawns at its position and is

@@ -27,18 +27,16 @@ public class PauseGame : MonoBehaviour
         pausedScreen = new Array();
         if (hiddeScreen != null)
         {
-            int index = 0;
-            GameObject[] screens = hiddeScreen;
-            for (int count = screens.Length; index < count; index++)
+            foreach (GameObject screen in hiddeScreen)
             {
-                if (screens[index].active == true)
+                if (screen.active == true)
                 {
-                    pausedScreen.Push(screens[index]);
+                    pausedScreen.Push(screen);
                 }
 
                 // Screens that were already inactive are hidden too but not recorded, so they stay
                 // hidden on resume.
-                screens[index].active = false;
+                screen.active = false;
             }
         }
 

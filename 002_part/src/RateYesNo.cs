@@ -14,10 +14,9 @@ public class RateYesNo : MonoBehaviour
 
     public virtual void OnMouseDown()
     {
-        bool flag = true;
         // cam must carry a RateScreen component, because it is closed in every case.
         RateScreen rateScreenJs = (RateScreen)cam.GetComponent(typeof(RateScreen));
-        if(type == flag) {
+        if(type == true) {
             var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("runOnUiThread", new AndroidJavaRunnable(this.callAnon));

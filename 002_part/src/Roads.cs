@@ -63,11 +63,9 @@ public class Roads : MonoBehaviour
 
     public virtual bool NextRoad()
     {
-        bool flag = true;
-
         // arrowFlag stays set while a purchase is pending, which blocks both arrows until checkBuy
         // or cancelBuy clears it.
-        if(arrowFlag == flag) {
+        if(arrowFlag == true) {
             return false;
         }
 
@@ -83,9 +81,7 @@ public class Roads : MonoBehaviour
 
     public virtual bool PrevRoad()
     {
-        bool flag = true;
-
-        if(arrowFlag == flag) {
+        if(arrowFlag == true) {
             return false;
         }
 

@@ -21,11 +21,9 @@ public class TrafficCarExplosion : MonoBehaviour
         int rand = Random.Range(0, 2);
         if ((col).CompareTag("MainCarBody"))
         {
-            int index = 0;
-            GameObject[] objects = hiddenObjects;
-            for (int count = objects.Length; index < count; index++)
+            foreach (GameObject hiddenObject in hiddenObjects)
             {
-                objects[index].active = false;
+                hiddenObject.active = false;
             }
 
             if (expPoint)
@@ -48,11 +46,9 @@ public class TrafficCarExplosion : MonoBehaviour
 
         if ((col).CompareTag("ExplosionContainer"))
         {
-            int index = 0;
-            GameObject[] objects = hiddenObjects;
-            for (int count = objects.Length; index < count; index++)
+            foreach (GameObject hiddenObject in hiddenObjects)
             {
-                objects[index].active = false;
+                hiddenObject.active = false;
             }
 
             if (expPoint)
@@ -79,11 +75,9 @@ public class TrafficCarExplosion : MonoBehaviour
 
         if ((col).CompareTag("ExplosionF16"))
         {
-            int index = 0;
-            GameObject[] objects = hiddenObjects;
-            for (int count = objects.Length; index < count; index++)
+            foreach (GameObject hiddenObject in hiddenObjects)
             {
-                objects[index].active = false;
+                hiddenObject.active = false;
             }
 
             if (expPoint)
