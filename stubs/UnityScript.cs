@@ -73,9 +73,6 @@ namespace Boo.Lang.Runtime
             return lhs.Equals(rhs);
         }
 
-        /// <summary>Joins the two as text.</summary>
-        public static string op_Addition(string lhs, object rhs) => lhs + Convert.ToString(rhs, CultureInfo.InvariantCulture);
-
         public static float UnboxSingle(object value) => Convert.ToSingle(value, CultureInfo.InvariantCulture);
         public static bool UnboxBoolean(object value) => (bool)value;
     }

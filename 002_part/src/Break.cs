@@ -66,8 +66,8 @@ public class Break: UnityEngine.MonoBehaviour
     public virtual void OnGUI() {
         int i = 0;
         UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-        for (int j = ((System.Array) touches).Length; i < j; i++) {
-            if (((UnityEngine.GUIElement) ((UnityEngine.Component) this.transform).guiTexture).HitTest(touches[i].position)) {
+        for (int j = touches.Length; i < j; i++) {
+            if (this.transform.guiTexture.HitTest(touches[i].position)) {
                 if (fingerId == -1) {
                     fingerId = touches[i].fingerId;
                 }

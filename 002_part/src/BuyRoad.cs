@@ -14,11 +14,11 @@ public class BuyRoad : MonoBehaviour
     /// </summary>
     public virtual void OnMouseDown()
     {
-        if((bool)roadRoot) {
+        if(roadRoot) {
             Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
             roadSelectJs.buyRoad();
         }
-        if((bool)guiTexture.audio) {
+        if(guiTexture.audio) {
             guiTexture.audio.Play();
         }
     }

@@ -21,7 +21,7 @@ public class CallF16: UnityEngine.MonoBehaviour
             // Set before the tracker check, so a press without a tracker still holds the latch
             // until release.
             beginFlag = true;
-            if (!((bool) tracker)) {
+            if (!tracker) {
                 result = false;
             } else {
                 Movement movementComponent = ((Movement) tracker.GetComponent(typeof(Movement)));
@@ -49,11 +49,11 @@ public class CallF16: UnityEngine.MonoBehaviour
     public virtual void Update() {
         // Rebuilt every frame from pixelInset, so the hit area follows the texture if it moves or
         // resizes.
-        var pixelInset = ((UnityEngine.Component) this.transform).guiTexture.pixelInset;
+        var pixelInset = this.transform.guiTexture.pixelInset;
         thisRect = new UnityEngine.Rect(pixelInset.x, pixelInset.y, pixelInset.width, pixelInset.height);
         int i = 0;
         UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-        for (int j = ((System.Array) touches).Length; i < j; i++) {
+        for (int j = touches.Length; i < j; i++) {
             float x = touches[i].position.x;
             var position = touches[i].position;
             UnityEngine.Vector2 vector2 = new UnityEngine.Vector2(x, position.y);

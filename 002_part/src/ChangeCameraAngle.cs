@@ -167,14 +167,14 @@ public class ChangeCameraAngle : MonoBehaviour
     public virtual bool  touchBegin()
     {
         // beginFlag allows one view change per press until the touch ends or is canceled.
-        if (((beginFlag == true)))
+        if (beginFlag == true)
         {
             return false;
         }
         // The flag is set before the null check, so with missing references the button still locks
         // until release.
         beginFlag = true;
-        if (((((((cam == null) || (turboParticle == null))))))) {
+        if (cam == null || turboParticle == null) {
             return false;
         }
         currentAngle += 1;

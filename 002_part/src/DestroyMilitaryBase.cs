@@ -39,7 +39,7 @@ public class DestroyMilitaryBase : MonoBehaviour
         GameObject nukeInstance = (GameObject)Instantiate(nukePrefab, nukeParent.transform.position, Quaternion.identity);
         nukeInstance.transform.parent = nukeParent.transform;
         GameObject militaryBaseGuiScreen = GameObject.Find("gui/military_base_gui");
-        if (((militaryBaseGuiScreen != null)))
+        if (militaryBaseGuiScreen != null)
         {
             militaryBaseGuiScreen.active = false;
         }

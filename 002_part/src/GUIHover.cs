@@ -7,19 +7,19 @@ public class GUIHover : MonoBehaviour {
 	public void Start() {
 	}
 	public void OnMouseExit() {
-		if (guiTexture.texture.name.ToString() == hoverTexture.name.ToString()) guiTexture.texture = normalTexture;
+		if (guiTexture.texture.name == hoverTexture.name) guiTexture.texture = normalTexture;
 	}
 	public void OnMouseUp() {
-		if (guiTexture.texture.name.ToString() == hoverTexture.name.ToString()) guiTexture.texture = normalTexture;
+		if (guiTexture.texture.name == hoverTexture.name) guiTexture.texture = normalTexture;
 	}
 	public void OnMouseEnter() {
-		if (guiTexture.texture.name.ToString() == normalTexture.name.ToString()) guiTexture.texture = hoverTexture;
+		if (guiTexture.texture.name == normalTexture.name) guiTexture.texture = hoverTexture;
 	}
 	/// <summary>
 	/// The click sound plays only when the press actually changes the texture.
 	/// </summary>
 	public void OnMouseDown() {
-		if (guiTexture.texture.name.ToString() == normalTexture.name.ToString()) {
+		if (guiTexture.texture.name == normalTexture.name) {
 			guiTexture.texture = hoverTexture;
 			if (guiTexture.audio) guiTexture.audio.Play();
 		}

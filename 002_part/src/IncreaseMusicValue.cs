@@ -26,7 +26,7 @@ public class IncreaseMusicValue : MonoBehaviour
     /// </summary>
     public virtual void OnMouseDown()
     {
-        if((bool)settingsRootEl) {
+        if(settingsRootEl) {
             SettingsRoot settingsRootElJs = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
             settingsRootElJs.IncreaseMusicValue();
         }

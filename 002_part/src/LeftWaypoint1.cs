@@ -28,7 +28,7 @@ public class LeftWaypoint1 : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		leftOneWaypointContainer = typeof(Transform);
-		leftOneWaypoints = (Array) gameObject.GetComponentsInChildren((Type) ((object) RuntimeServices.Coerce(leftOneWaypointContainer, typeof(Type))));
+		leftOneWaypoints = (Array) gameObject.GetComponentsInChildren((Type) RuntimeServices.Coerce(leftOneWaypointContainer, typeof(Type)));
 		foreach (Transform r in leftOneWaypoints)
 		{
 			Gizmos.color = Color.yellow;

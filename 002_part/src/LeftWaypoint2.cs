@@ -28,7 +28,7 @@ public class LeftWaypoint2 : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		leftTwoWaypointContainer = typeof(Transform);
-		leftTwoWaypoints = (Array) gameObject.GetComponentsInChildren((Type) ((object) RuntimeServices.Coerce(leftTwoWaypointContainer, typeof(Type))));
+		leftTwoWaypoints = (Array) gameObject.GetComponentsInChildren((Type) RuntimeServices.Coerce(leftTwoWaypointContainer, typeof(Type)));
 		foreach (Transform l in leftTwoWaypoints)
 		{
 			Gizmos.color = Color.yellow;

@@ -184,7 +184,7 @@ public class Movement : UnityEngine.MonoBehaviour
         byte g = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
         byte b = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
 
-        return new UnityEngine.Color32(r, g, b, (byte)255);
+        return new UnityEngine.Color32(r, g, b, 255);
     }
 
     /// <summary>
@@ -260,28 +260,28 @@ public class Movement : UnityEngine.MonoBehaviour
         if (weatherMode == "SUNNY")
         {
             UnityEngine.RenderSettings.skybox = (this.skyboxClear);
-            this.directLight.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)255, (byte)1);
+            this.directLight.color = new UnityEngine.Color32(255, 255, 255, 1);
             this.rainParticle.active = false;
             this.snowParticle.active = false;
         }
         else if (weatherMode == "RAINY")
         {
             UnityEngine.RenderSettings.skybox = (this.skyboxDark);
-            this.directLight.color = new UnityEngine.Color32((byte)119, (byte)126, (byte)152, (byte)1);
+            this.directLight.color = new UnityEngine.Color32(119, 126, 152, 1);
             this.rainParticle.active = true;
             this.snowParticle.active = false;
         }
         else if (weatherMode == "SNOWY")
         {
             UnityEngine.RenderSettings.skybox = (this.skyboxDark);
-            this.directLight.color = new UnityEngine.Color32((byte)119, (byte)126, (byte)152, (byte)1);
+            this.directLight.color = new UnityEngine.Color32(119, 126, 152, 1);
             this.rainParticle.active = false;
             this.snowParticle.active = true;
         }
         else
         {
             UnityEngine.RenderSettings.skybox = (this.skyboxClear);
-            this.directLight.color = new UnityEngine.Color32((byte)255, (byte)255, (byte)255, (byte)1);
+            this.directLight.color = new UnityEngine.Color32(255, 255, 255, 1);
             this.rainParticle.active = false;
             this.snowParticle.active = false;
         }
@@ -339,7 +339,7 @@ public class Movement : UnityEngine.MonoBehaviour
             urbanRoadNames = "UrbanRoad";
         }
         UnityEngine.Vector3 pos;
-        pos = (new UnityEngine.Vector3((float)0, (float)0, (float)0));
+        pos = (new UnityEngine.Vector3(0, 0, 0));
         UnityEngine.Vector3 temppos = UnityEngine.Vector3.zero;
         UnityEngine.Vector3 tempang = UnityEngine.Vector3.zero;
         for (uint roadIndex = 0; roadIndex < 6; roadIndex++)
@@ -353,12 +353,12 @@ public class Movement : UnityEngine.MonoBehaviour
             // piece placed is also that prefab.
             if (this.turnFlag == true)
             {
-                newRoad = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.possibleRoads[0], pos, rot))));
+                newRoad = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.possibleRoads[0], pos, rot);
                 this.turnFlag = false;
             }
             else
             {
-                newRoad = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.possibleRoads[temp], pos, rot))));
+                newRoad = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.possibleRoads[temp], pos, rot);
             }
             if (this.possibleRoads[temp].name.Contains("right") || this.possibleRoads[temp].name.Contains("left"))
             {
@@ -455,8 +455,8 @@ public class Movement : UnityEngine.MonoBehaviour
         this.nextWaypoint = (UnityEngine.Transform)o3;
         // Measured from the origin, where the first piece is placed and where the car is expected
         // to start.
-        this.roadDistance = UnityEngine.Vector3.Distance(new UnityEngine.Vector3((float)0, (float)0, (float)0), this.nextWaypoint.position);
-        float sWidth = (float)UnityEngine.Screen.width;
+        this.roadDistance = UnityEngine.Vector3.Distance(new UnityEngine.Vector3(0, 0, 0), this.nextWaypoint.position);
+        float sWidth = UnityEngine.Screen.width;
         // 205/1120 of the screen width, so 205 px on a 1120 px wide screen.
         this.maxLineWidth = sWidth * 205 / 1120f;
         this.distance = 0;
@@ -467,7 +467,7 @@ public class Movement : UnityEngine.MonoBehaviour
         }
         else
         {
-            UnityEngine.PlayerPrefs.SetFloat("GAS", (float)100);
+            UnityEngine.PlayerPrefs.SetFloat("GAS", 100);
             UnityEngine.PlayerPrefs.Save();
             this.gas = 100f;
         }
@@ -486,7 +486,7 @@ public class Movement : UnityEngine.MonoBehaviour
     /// </summary>
     public void OnTriggerEnter(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Component)col).CompareTag("TunnelEnter"))
+        if (col.CompareTag("TunnelEnter"))
         {
             // In rain or snow, entering a tunnel hides the particles and marks bonuses unavailable
             // through BONUS_AVAILABLE; TunnelExit restores both. In sunny weather neither changes.
@@ -498,7 +498,7 @@ public class Movement : UnityEngine.MonoBehaviour
                 UnityEngine.PlayerPrefs.Save();
             }
         }
-        if (((UnityEngine.Component)col).CompareTag("TunnelExit"))
+        if (col.CompareTag("TunnelExit"))
         {
             if (UnityEngine.PlayerPrefs.GetString("WEATHER_MODE", "SUNNY") == "RAINY")
             {
@@ -515,7 +515,7 @@ public class Movement : UnityEngine.MonoBehaviour
         }
         // Appends one piece at the end of the newest piece, with the same placement and turn rules
         // as in Start.
-        if (((((UnityEngine.Component)col).CompareTag("RoadEndCollider")) == true))
+        if (col.CompareTag("RoadEndCollider") == true)
         {
             int temp = UnityEngine.Random.Range(0, this.possibleRoads.Length);
             UnityEngine.GameObject lastRoad = null;
@@ -551,12 +551,12 @@ public class Movement : UnityEngine.MonoBehaviour
             UnityEngine.GameObject newRoad = null;
             if (this.turnFlag == true)
             {
-                newRoad = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.possibleRoads[0], pos, rot))));
+                newRoad = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.possibleRoads[0], pos, rot);
                 this.turnFlag = false;
             }
             else
             {
-                newRoad = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.possibleRoads[temp], pos, rot))));
+                newRoad = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.possibleRoads[temp], pos, rot);
             }
             if (this.possibleRoads[temp].name.Contains("right") || this.possibleRoads[temp].name.Contains("left"))
             {
@@ -629,7 +629,7 @@ public class Movement : UnityEngine.MonoBehaviour
                     if ((roll < 15) && (roll >= 10)) group = 1;
                     if ((roll < 50) && (roll >= 15)) group = 2;
                     if ((roll < 100) && (roll >= 50)) group = 3;
-                    UnityEngine.GameObject newBonus = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.bonusObjects[group], newRoad.transform.position, UnityEngine.Quaternion.identity))));
+                    UnityEngine.GameObject newBonus = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.bonusObjects[group], newRoad.transform.position, UnityEngine.Quaternion.identity);
                     newBonus.transform.parent = newRoad.transform;
                     // Each slot has a fixed local x and z on the new piece so the bonuses never
                     // overlap: (1.1, 0), (-0.4, -8), (-1.1, 8).
@@ -831,18 +831,18 @@ public class Movement : UnityEngine.MonoBehaviour
                 if (this.newLeftTrail == null && !(this.speed < 90))
                 {
                     this.skidmarkSound.audio.Play();
-                    this.newLeftTrail = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.trailPrefab, new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+                    this.newLeftTrail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.trailPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
                     this.newLeftTrail.name = "left_trail";
                     this.newLeftTrail.transform.parent = this.leftTrailContainer.transform;
-                    this.newLeftTrail.transform.localPosition = (new UnityEngine.Vector3((float)0, (float)0, (float)0));
+                    this.newLeftTrail.transform.localPosition = (new UnityEngine.Vector3(0, 0, 0));
                     this.newLeftTrail.active = true;
                 }
                 if (this.newRightTrail == null && !(this.speed < 90))
                 {
-                    this.newRightTrail = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.trailPrefab, new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+                    this.newRightTrail = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.trailPrefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
                     this.newRightTrail.name = "right_trail";
                     this.newRightTrail.transform.parent = this.rightTrailContainer.transform;
-                    this.newRightTrail.transform.localPosition = (new UnityEngine.Vector3((float)0, (float)0, (float)0));
+                    this.newRightTrail.transform.localPosition = (new UnityEngine.Vector3(0, 0, 0));
                     this.newRightTrail.active = true;
                 }
                 // After 0.75 s of continuous braking the trails are detached and left on the road.
@@ -953,12 +953,12 @@ public class Movement : UnityEngine.MonoBehaviour
             this.speed = this.speed <= this.maxSpeed ? this.speed : this.maxSpeed;
             // Wheel spin is in degrees per frame, capped at 150. The left wheels turn with the
             // opposite sign.
-            wheelRotation = this.speed * (float)25 * UnityEngine.Time.deltaTime;
+            wheelRotation = this.speed * 25f * UnityEngine.Time.deltaTime;
             wheelRotation = wheelRotation <= 150 ? wheelRotation : 150;
-            this.whellFL.transform.Rotate((float)0, (float)0, 0 - wheelRotation);
-            this.whellFR.transform.Rotate((float)0, (float)0, wheelRotation);
-            this.whellBL.transform.Rotate((float)0, (float)0, 0 - wheelRotation);
-            this.whellBR.transform.Rotate((float)0, (float)0, wheelRotation);
+            this.whellFL.transform.Rotate(0, 0, 0 - wheelRotation);
+            this.whellFR.transform.Rotate(0, 0, wheelRotation);
+            this.whellBL.transform.Rotate(0, 0, 0 - wheelRotation);
+            this.whellBR.transform.Rotate(0, 0, wheelRotation);
             // Overspeed seconds accumulate while speed is within 30 of the top value. With the
             // defaults, that means above 124.
             if (!(this.directSpeedNum <= this.maxTransformSpeed - 30)) this.overSpeedValue = this.overSpeedValue + UnityEngine.Time.deltaTime;
@@ -1073,7 +1073,7 @@ public class Movement : UnityEngine.MonoBehaviour
         }
         else if (!(this.directSpeedNum <= 0))
         {
-            this.directSpeedNum = this.directSpeedNum - (float)150 * UnityEngine.Time.deltaTime;
+            this.directSpeedNum = this.directSpeedNum - 150f * UnityEngine.Time.deltaTime;
             this.cam.transform.localPosition = new UnityEngine.Vector3(this.cam.transform.localPosition.x, this.cam.transform.localPosition.y, this.cam.transform.localPosition.z + this.directSpeedNum / this.turboMultiplier * UnityEngine.Time.deltaTime);
         }
         if (this.deathBonusFlag == true)
@@ -1335,8 +1335,8 @@ public class Movement : UnityEngine.MonoBehaviour
         // Sent as one string "<mode id>-<score>". Mode ids are 0, 1 and 2 for ONE_WAY, TWO_WAY and
         // TIME, and unknown modes send 0. The score was rounded up above, so it has no decimals,
         // e.g. "1-1300".
-        string[] arrayOfUser = new string[] { userId.ToString() + "-" + this.score.ToString() };
-        System.IntPtr rawArrayUser = UnityEngine.AndroidJNIHelper.ConvertToJNIArray((System.Array)arrayOfUser);
+        string[] arrayOfUser = new string[] { userId + "-" + this.score.ToString() };
+        System.IntPtr rawArrayUser = UnityEngine.AndroidJNIHelper.ConvertToJNIArray(arrayOfUser);
         UnityEngine.jvalue[] pargsUser = new UnityEngine.jvalue[1];
         pargsUser[0].l = rawArrayUser;
         System.IntPtr mU = UnityEngine.AndroidJNIHelper.GetMethodID(currentActivity.GetRawClass(), "saveScore");
@@ -1399,7 +1399,7 @@ public class Movement : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 moneyPoint;
         moneyPoint = (UnityEngine.Camera.main.WorldToScreenPoint(this.moneyPointer.transform.position));
         // Slot 2 is the one increaseMoney uses for 25, which matches nearMissPP.
-        UnityEngine.GameObject newMoney = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.moneyGUI[2], new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+        UnityEngine.GameObject newMoney = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.moneyGUI[2], new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         UnityEngine.Rect moneyRect = newMoney.guiTexture.pixelInset;
         moneyRect.x = moneyPoint.x;
         newMoney.guiTexture.pixelInset = moneyRect;
@@ -1498,7 +1498,7 @@ public class Movement : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 moneyPoint;
         moneyPoint = (UnityEngine.Camera.main.WorldToScreenPoint(this.moneyPointer.transform.position));
         // Slot 1 is the one increaseMoney uses for 10, which matches carDestroyedPP.
-        UnityEngine.GameObject newMoney = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.moneyGUI[1], new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+        UnityEngine.GameObject newMoney = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.moneyGUI[1], new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         UnityEngine.Rect moneyRect = newMoney.guiTexture.pixelInset;
         moneyRect.x = moneyPoint.x;
         newMoney.guiTexture.pixelInset = moneyRect;
@@ -1627,7 +1627,7 @@ public class Movement : UnityEngine.MonoBehaviour
         this.saveUserMoney(this.moneyVal);
         UnityEngine.Vector3 moneyPoint;
         moneyPoint = (UnityEngine.Camera.main.WorldToScreenPoint(this.moneyPointer.transform.position));
-        UnityEngine.GameObject newMoney = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.moneyGUI[(int)lucky], new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+        UnityEngine.GameObject newMoney = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.moneyGUI[(int)lucky], new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         UnityEngine.Rect moneyRect = newMoney.guiTexture.pixelInset;
         moneyRect.x = moneyPoint.x;
         newMoney.guiTexture.pixelInset = moneyRect;
@@ -1664,12 +1664,12 @@ public class Movement : UnityEngine.MonoBehaviour
         if (this.f16Prefab == null) return false;
         if (this.f16Object != null)
             UnityEngine.Object.Destroy(this.f16Object);
-        this.f16Object = ((UnityEngine.GameObject)(((UnityEngine.Object)UnityEngine.Object.Instantiate(this.f16Prefab, new UnityEngine.Vector3((float)0, (float)0, (float)0), UnityEngine.Quaternion.identity))));
+        this.f16Object = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.f16Prefab, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
         F16 f16Script = (F16)(this.f16Object.GetComponent(typeof(F16)));
         f16Script.allWaypoints = (this.allWaypoints);
         f16Script.waypointIndex = (int)this.waypointIndex - 1;
         f16Script.distanceLimit = 150;
-        f16Script.speed = (uint)280;
+        f16Script.speed = 280;
         f16Script.enabled = true;
         this.f16Sound.audio.Play();
         // Using the strike frees the bonus offer.
@@ -1735,8 +1735,8 @@ public class Movement : UnityEngine.MonoBehaviour
 
     public void gameSoundOff()
     {
-        this.engineSound.volume = (float)0;
-        ((UnityEngine.Component)this.cam).audio.volume = (float)0;
+        this.engineSound.volume = 0;
+        this.cam.audio.volume = 0;
     }
 
     /// <summary>
@@ -1745,7 +1745,7 @@ public class Movement : UnityEngine.MonoBehaviour
     public void gameSoundOn()
     {
         this.engineSound.volume = 0.6f;
-        ((UnityEngine.Component)this.cam).audio.volume = 1f;
+        this.cam.audio.volume = 1f;
         this.bonusFlag = false;
         this.bonusButtons[0].active = false;
         this.bonusButtons[1].active = false;

@@ -9,9 +9,9 @@ public class NukeEvents : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider col)
     {
-        if ((col).CompareTag("MainCarBody"))
+        if (col.CompareTag("MainCarBody"))
         {
-            UnityEngine.Object.Destroy((((Component)this).transform as Component).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 }

@@ -26,11 +26,11 @@ public class PrevRoad : MonoBehaviour
     /// </summary>
     public virtual void OnMouseDown()
     {
-        if((bool)roadRoot) {
+        if(roadRoot) {
             Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
             roadSelectJs.PrevRoad();
         }
-        if((bool)guiTexture.audio) {
+        if(guiTexture.audio) {
             guiTexture.audio.Play();
         }
     }

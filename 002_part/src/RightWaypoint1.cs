@@ -27,7 +27,7 @@ public class RightWaypoint1 : MonoBehaviour
 
         // The result includes this object's own Transform first. It gets a sphere but no line, and
         // it seeds rightOnelastPosition as the start of the first segment.
-        rightOneWaypoints = (Array) (System.Array) gameObject.GetComponentsInChildren((Type) containerType);
+        rightOneWaypoints = (Array) gameObject.GetComponentsInChildren((Type) containerType);
         System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(rightOneWaypoints);
         while (enumerator.MoveNext())
         {

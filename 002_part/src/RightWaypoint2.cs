@@ -27,7 +27,7 @@ public class RightWaypoint2 : MonoBehaviour
 
         // The result includes this object's own Transform first. It gets a sphere but no line, and
         // it seeds rightTwolastPosition as the start of the first segment.
-        rightTwoWaypoints = (Array) (System.Array) gameObject.GetComponentsInChildren((Type) containerType);
+        rightTwoWaypoints = (Array) gameObject.GetComponentsInChildren((Type) containerType);
         System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(rightTwoWaypoints);
         while (enumerator.MoveNext())
         {

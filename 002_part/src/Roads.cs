@@ -99,7 +99,7 @@ public class Roads : MonoBehaviour
     public virtual void ShowRoad(int roadIndex)
     {
         // Does nothing unless all five GUI references are assigned.
-        if((bool)roadPriceText && (bool)roadPriceGUI && (bool)roadNameText && (bool)roadLockGUI && (bool)roadBuyButton) {
+        if(roadPriceText && roadPriceGUI && roadNameText && roadLockGUI && roadBuyButton) {
             // reset all roads
             foreach(Array roadsItemArr in roadArr) {
                 // Every road name must match a scene object with a GUITexture. All of them are

@@ -11,7 +11,7 @@ public class ShareJNI : MonoBehaviour {
 	/* Methods */
 	public virtual void OnMouseDown() {
 		// Throws FormatException unless the score text is a plain integer.
-		int score = int.Parse(scoreTextObject.guiText.text.ToString());
+		int score = int.Parse(scoreTextObject.guiText.text);
 		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		

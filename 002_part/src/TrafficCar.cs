@@ -97,7 +97,7 @@ public class TrafficCar : MonoBehaviour
             {
                 lastAngle += 180;
                 roadAngle += 180;
-                waypointIndex = (uint) ((int) waypointIndex - 1L);
+                waypointIndex--;
                 object prevObject = allWaypoints[(int) waypointIndex];
                 if (!(prevObject is Transform))
                 {
@@ -112,14 +112,14 @@ public class TrafficCar : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        if ((col).CompareTag("CarDestroyer"))
+        if (col.CompareTag("CarDestroyer"))
         {
-            UnityEngine.Object.Destroy((((Component)this).transform as Component).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
 
         // Re-reads the lane list from allRoads so a replaced list is used from here on.
         // waypointIndex is kept as it is.
-        if ((col).CompareTag("RoadEndCollider") && allRoads)
+        if (col.CompareTag("RoadEndCollider") && allRoads)
         {
             allRoadsArray =
                 (TrafficWaypoints) allRoads.GetComponent(typeof(TrafficWaypoints));
@@ -220,7 +220,7 @@ public class TrafficCar : MonoBehaviour
                     lookAtFlag = false;
                     // Forward: step to the next waypoint. Any exception while fetching it destroys
                     // the car.
-                    waypointIndex = (uint) ((int) waypointIndex + 1L);
+                    waypointIndex++;
                     eulerAngle = 0;
                     try
                     {
@@ -254,7 +254,7 @@ public class TrafficCar : MonoBehaviour
                         angleFix = -0.415f;
                     }
 
-                    object prevObject = allWaypoints[(int) ((int) waypointIndex - 1L)];
+                    object prevObject = allWaypoints[(int) waypointIndex - 1];
                     if (!(prevObject is Transform))
                     {
                         prevObject = RuntimeServices.Coerce(prevObject, typeof(Transform));
@@ -283,7 +283,7 @@ public class TrafficCar : MonoBehaviour
                     // Reverse: each bend is undone in the opposite sense. lastAngle uses the
                     // waypoint one index ahead and roadAngle the current one, both read before the
                     // index steps down.
-                    object nextOneObject = allWaypoints[(int) ((int) waypointIndex + 1L)];
+                    object nextOneObject = allWaypoints[(int) waypointIndex + 1];
                     if (!(nextOneObject is Transform))
                     {
                         nextOneObject = RuntimeServices.Coerce(nextOneObject, typeof(Transform));
@@ -324,7 +324,7 @@ public class TrafficCar : MonoBehaviour
                     }
 
                     // Steps back only after the current waypoint has been stored as prevWaypoint.
-                    waypointIndex = (uint) ((int) waypointIndex - 1L);
+                    waypointIndex--;
                     try
                     {
                         object nextObject = allWaypoints[(int) waypointIndex];

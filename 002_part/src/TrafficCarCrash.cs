@@ -12,7 +12,7 @@ public class TrafficCarCrash : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider col)
     {
-        if ((col).CompareTag("MainCarBody"))
+        if (col.CompareTag("MainCarBody"))
         {
             // Requires the body collider to be a child of the object holding Movement.
             Movement findMainCar = (Movement) col.transform.parent.GetComponent(typeof(Movement));

@@ -19,7 +19,7 @@ public class TrafficCarExplosion : MonoBehaviour
         // Integer Range excludes the maximum, so rand is 0 or 1. expObjects therefore needs at
         // least two entries.
         int rand = Random.Range(0, 2);
-        if ((col).CompareTag("MainCarBody"))
+        if (col.CompareTag("MainCarBody"))
         {
             foreach (GameObject hiddenObject in hiddenObjects)
             {
@@ -44,7 +44,7 @@ public class TrafficCarExplosion : MonoBehaviour
             return;
         }
 
-        if ((col).CompareTag("ExplosionContainer"))
+        if (col.CompareTag("ExplosionContainer"))
         {
             foreach (GameObject hiddenObject in hiddenObjects)
             {
@@ -73,7 +73,7 @@ public class TrafficCarExplosion : MonoBehaviour
             return;
         }
 
-        if ((col).CompareTag("ExplosionF16"))
+        if (col.CompareTag("ExplosionF16"))
         {
             foreach (GameObject hiddenObject in hiddenObjects)
             {

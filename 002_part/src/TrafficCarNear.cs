@@ -11,12 +11,12 @@ public class TrafficCarNear : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        if ((col).CompareTag("MainCarBody")) inFlag = true;
+        if (col.CompareTag("MainCarBody")) inFlag = true;
     }
 
     public virtual void OnTriggerExit(Collider col)
     {
-        if (((col).CompareTag("MainCarBody")) && inFlag == true)
+        if (col.CompareTag("MainCarBody") && inFlag == true)
         {
             Movement nearFlag = (Movement) col.gameObject.transform.parent.GetComponent(typeof(Movement));
             // The near miss is credited on exit, once per entry.

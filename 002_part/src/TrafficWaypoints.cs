@@ -66,7 +66,7 @@ public class TrafficWaypoints : MonoBehaviour
 				case "RW1":
 					// Counts every waypoint, not every car, so car names are unique but not
 					// consecutive.
-					trafficCounter = (uint) (trafficCounter + 1L);
+					trafficCounter++;
 					rightWaypoint1.Push(wp);
 					// Cars spawn only when turnFlag is false, and only from a lane's fourth
 					// waypoint onward.
@@ -79,7 +79,7 @@ public class TrafficWaypoints : MonoBehaviour
 						if (carProbability > 25 && carProbability < 75)
 						{
 							var carRef1 = (GameObject) Instantiate(possibleCar[thisIndex], wp.position, rotation);
-							carRef1.name = RuntimeServices.op_Addition("traffic_car_", trafficCounter);
+							carRef1.name = "traffic_car_" + trafficCounter;
 							var tc1 = (TrafficCar) carRef1.GetComponent(typeof(TrafficCar));
 							// Points the car at the waypoint it spawned on, the one just pushed.
 							tc1.waypointIndex = (uint) (rightWaypoint1.length - 1);
@@ -95,7 +95,7 @@ public class TrafficWaypoints : MonoBehaviour
 
 					break;
 				case "RW2":
-					trafficCounter = (uint) (trafficCounter + 1L);
+					trafficCounter++;
 					rightWaypoint2.Push(wp);
 					if (RuntimeServices.EqualityOperator(turnFlag, false) && rightWaypoint2.length > 3)
 					{
@@ -105,7 +105,7 @@ public class TrafficWaypoints : MonoBehaviour
 						if (carProbability > 0 && carProbability < 20)
 						{
 							var carRef2 = (GameObject) Instantiate(possibleCar[thisIndex], wp.position, rotation);
-							carRef2.name = RuntimeServices.op_Addition("traffic_car_", trafficCounter);
+							carRef2.name = "traffic_car_" + trafficCounter;
 							var tc2 = (TrafficCar) carRef2.GetComponent(typeof(TrafficCar));
 							tc2.waypointIndex = (uint) (rightWaypoint2.length - 1);
 							tc2.allRoads = transform.gameObject;
@@ -119,7 +119,7 @@ public class TrafficWaypoints : MonoBehaviour
 
 					break;
 				case "LW1":
-					trafficCounter = (uint) (trafficCounter + 1L);
+					trafficCounter++;
 					leftWaypoint1.Push(wp);
 					if (RuntimeServices.EqualityOperator(turnFlag, false) && leftWaypoint1.length > 3)
 					{
@@ -129,7 +129,7 @@ public class TrafficWaypoints : MonoBehaviour
 						if (carProbability > 65 && carProbability < 100)
 						{
 							var carRef3 = (GameObject) Instantiate(possibleCar[thisIndex], wp.position, rotation);
-							carRef3.name = RuntimeServices.op_Addition("traffic_car_", trafficCounter);
+							carRef3.name = "traffic_car_" + trafficCounter;
 							var tc3 = (TrafficCar) carRef3.GetComponent(typeof(TrafficCar));
 							tc3.waypointIndex = (uint) (leftWaypoint1.length - 1);
 							tc3.allRoads = transform.gameObject;
@@ -144,7 +144,7 @@ public class TrafficWaypoints : MonoBehaviour
 
 					break;
 				case "LW2":
-					trafficCounter = (uint) (trafficCounter + 1L);
+					trafficCounter++;
 					leftWaypoint2.Push(wp);
 					if (RuntimeServices.EqualityOperator(turnFlag, false) && leftWaypoint2.length > 3)
 					{
@@ -153,7 +153,7 @@ public class TrafficWaypoints : MonoBehaviour
 						if (carProbability > 25 && carProbability < 75)
 						{
 							var carRef4 = (GameObject) Instantiate(possibleCar[thisIndex], wp.position, rotation);
-							carRef4.name = RuntimeServices.op_Addition("traffic_car_", trafficCounter);
+							carRef4.name = "traffic_car_" + trafficCounter;
 							var tc4 = (TrafficCar) carRef4.GetComponent(typeof(TrafficCar));
 							tc4.waypointIndex = (uint) (leftWaypoint2.length - 1);
 							tc4.allRoads = transform.gameObject;
