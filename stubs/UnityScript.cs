@@ -1,6 +1,6 @@
 // Stand-in for UnityScript's runtime (UnityScript.Lang) and Boo's (Boo.Lang.Runtime), which the
-// scripts converted from UnityScript call: the dynamic Array, enumeration helpers, parseInt and
-// parseFloat, and the runtime's coercion, equality and unboxing.
+// scripts converted from UnityScript call: the dynamic Array, parseInt and parseFloat, and the
+// runtime's equality and unboxing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,14 +42,6 @@ namespace UnityScript.Lang
         public static implicit operator Array(System.Array values) => new Array(values.Cast<object>().ToArray());
     }
 
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object value) => ((IEnumerable)value).GetEnumerator();
-
-        /// <summary>Writes a loop variable back into its collection; reference values need nothing.</summary>
-        public static void Update(IEnumerator enumerator, object value) { }
-    }
-
     public static class UnityBuiltins
     {
         public static int parseInt(string value) => int.Parse(value, CultureInfo.InvariantCulture);
@@ -61,9 +53,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        public static object Coerce(object value, Type toType) =>
-            value == null || toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
-
         /// <summary>Compares values, numbers by their value, so a boxed false equals false.</summary>
         public static bool EqualityOperator(object lhs, object rhs)
         {

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -28,7 +27,7 @@ public class LeftWaypoint1 : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		leftOneWaypointContainer = typeof(Transform);
-		leftOneWaypoints = (Array) gameObject.GetComponentsInChildren((Type) RuntimeServices.Coerce(leftOneWaypointContainer, typeof(Type)));
+		leftOneWaypoints = (Array) gameObject.GetComponentsInChildren((Type) leftOneWaypointContainer);
 		foreach (Transform r in leftOneWaypoints)
 		{
 			Gizmos.color = Color.yellow;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -28,7 +27,7 @@ public class LeftWaypoint2 : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		leftTwoWaypointContainer = typeof(Transform);
-		leftTwoWaypoints = (Array) gameObject.GetComponentsInChildren((Type) RuntimeServices.Coerce(leftTwoWaypointContainer, typeof(Type)));
+		leftTwoWaypoints = (Array) gameObject.GetComponentsInChildren((Type) leftTwoWaypointContainer);
 		foreach (Transform l in leftTwoWaypoints)
 		{
 			Gizmos.color = Color.yellow;

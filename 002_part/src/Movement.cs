@@ -372,31 +372,21 @@ public class Movement : UnityEngine.MonoBehaviour
             }
             newRoad.transform.parent = UnityEngine.GameObject.Find("all_roads").transform;
             newRoad.active = true;
-            this.allRoads.Push(newRoad as object);
+            this.allRoads.Push(newRoad);
             UnityEngine.GameObject currentRoad = null;
             // allRoads starts empty and gets one push per pass, so this index is always the piece
             // just created.
-            object o = this.allRoads[(int)roadIndex];
-            if (!(o is UnityEngine.GameObject)) o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityEngine.GameObject));
-            currentRoad = (UnityEngine.GameObject)o;
-            var ie1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentRoad.transform);
-            while (ie1.MoveNext())
+            currentRoad = (UnityEngine.GameObject)this.allRoads[(int)roadIndex];
+            foreach (UnityEngine.Transform t in currentRoad.transform)
             {
-                UnityEngine.Transform t = null;
-                object o1 = ie1.Current;
-                if (!(o1 is UnityEngine.Transform)) o1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o1, typeof(UnityEngine.Transform));
-                t = (UnityEngine.Transform)o1;
                 if (t.name == "node")
                 {
                     temppos = t.transform.position;
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     tempang = t.transform.rotation.eulerAngles;
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     // A local yaw of 325 counts as -35, so left and right turns cancel out; any
                     // other yaw is added unchanged. The total is then folded back into -360..360.
                     // For example, 350 + 35 = 385 becomes 25.
                     this.totalRoadRotation = this.totalRoadRotation + ((UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y) == 325 || UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y) == -35) ? -35 : UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y));
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     if (!(this.totalRoadRotation <= 360)) this.totalRoadRotation = this.totalRoadRotation - 360;
                     if (!(this.totalRoadRotation >= -360)) this.totalRoadRotation = this.totalRoadRotation + 360;
                 }
@@ -405,54 +395,36 @@ public class Movement : UnityEngine.MonoBehaviour
             // rotation. This chains the pieces end to end.
             pos = temppos;
             this.roadRotation = tempang;
-            var ie2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentRoad.transform);
-            while (ie2.MoveNext())
+            foreach (UnityEngine.Transform t in currentRoad.transform)
             {
-                UnityEngine.Transform t = null;
-                object o1 = ie2.Current;
-                if (!(o1 is UnityEngine.Transform)) o1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o1, typeof(UnityEngine.Transform));
-                t = (UnityEngine.Transform)o1;
                 if (t.name == "waypoints")
                 {
-                    UnityEngine.Transform pt = null;
-                    var ie3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(t);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
-                    while (ie3.MoveNext())
+                    foreach (UnityEngine.Transform pt in t)
                     {
-                        object o2 = ie3.Current;
-                        if (!(o2 is UnityEngine.Transform)) o2 = Boo.Lang.Runtime.RuntimeServices.Coerce(o2, typeof(UnityEngine.Transform));
-                        pt = (UnityEngine.Transform)o2;
-                        this.allWaypoints.Push(pt as object);
-                        UnityScript.Lang.UnityRuntimeServices.Update(ie3, pt as object);
+                        this.allWaypoints.Push(pt);
                     }
                 }
                 if (t.name == "left_waypoint_1")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "LW1", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "LW1", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "left_waypoint_2")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "LW2", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "LW2", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "right_waypoint_1")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "RW1", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "RW1", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "right_waypoint_2")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "RW2", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "RW2", turnFlag, totalRoadRotation);
                 }
             }
         }
         // At least one of the six starting pieces must carry a "waypoints" child, otherwise this
         // index fails.
-        object o3 = this.allWaypoints[0];
-        if (!(o3 is UnityEngine.Transform)) o3 = Boo.Lang.Runtime.RuntimeServices.Coerce(o3, typeof(UnityEngine.Transform));
-        this.nextWaypoint = (UnityEngine.Transform)o3;
+        this.nextWaypoint = (UnityEngine.Transform)this.allWaypoints[0];
         // Measured from the origin, where the first piece is placed and where the car is expected
         // to start.
         this.roadDistance = UnityEngine.Vector3.Distance(new UnityEngine.Vector3(0, 0, 0), this.nextWaypoint.position);
@@ -519,26 +491,16 @@ public class Movement : UnityEngine.MonoBehaviour
         {
             int temp = UnityEngine.Random.Range(0, this.possibleRoads.Length);
             UnityEngine.GameObject lastRoad = null;
-            object o = this.allRoads[this.allRoads.length - 1];
-            if (!(o is UnityEngine.GameObject)) o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityEngine.GameObject));
-            lastRoad = (UnityEngine.GameObject)o;
+            lastRoad = (UnityEngine.GameObject)this.allRoads[this.allRoads.length - 1];
             UnityEngine.Vector3 temppos = UnityEngine.Vector3.zero;
             UnityEngine.Vector3 tempang = UnityEngine.Vector3.zero;
-            var ie1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(lastRoad.transform);
-            while (ie1.MoveNext())
+            foreach (UnityEngine.Transform t in lastRoad.transform)
             {
-                UnityEngine.Transform t = null;
-                object o1 = ie1.Current;
-                if (!(o1 is UnityEngine.Transform)) o1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o1, typeof(UnityEngine.Transform));
-                t = (UnityEngine.Transform)o1;
                 if (t.name == "node")
                 {
                     temppos = t.transform.position;
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     tempang = t.transform.rotation.eulerAngles;
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     this.totalRoadRotation = this.totalRoadRotation + ((UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y) == 325 || UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y) == -35) ? -35 : UnityEngine.Mathf.Round(t.localRotation.eulerAngles.y));
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie1, t as object);
                     if (!(this.totalRoadRotation <= 360)) this.totalRoadRotation = this.totalRoadRotation - 360;
                     if (!(this.totalRoadRotation >= -360)) this.totalRoadRotation = this.totalRoadRotation + 360;
                 }
@@ -568,49 +530,33 @@ public class Movement : UnityEngine.MonoBehaviour
             }
             newRoad.transform.parent = UnityEngine.GameObject.Find("all_roads").transform;
             newRoad.active = true;
-            var ie2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(newRoad.transform);
-            while (ie2.MoveNext())
+            foreach (UnityEngine.Transform t in newRoad.transform)
             {
-                UnityEngine.Transform t = null;
-                object o1 = ie2.Current;
-                if (!(o1 is UnityEngine.Transform)) o1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o1, typeof(UnityEngine.Transform));
-                t = (UnityEngine.Transform)o1;
                 if (t.name == "waypoints")
                 {
-                    UnityEngine.Transform pt = null;
-                    var ie3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(t);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
-                    while (ie3.MoveNext())
+                    foreach (UnityEngine.Transform pt in t)
                     {
-                        object o2 = ie3.Current;
-                        if (!(o2 is UnityEngine.Transform)) o2 = Boo.Lang.Runtime.RuntimeServices.Coerce(o2, typeof(UnityEngine.Transform));
-                        pt = (UnityEngine.Transform)o2;
-                        this.allWaypoints.Push(pt as object);
-                        UnityScript.Lang.UnityRuntimeServices.Update(ie3, pt as object);
+                        this.allWaypoints.Push(pt);
                     }
                 }
                 if (t.name == "left_waypoint_1")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "LW1", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "LW1", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "left_waypoint_2")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "LW2", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "LW2", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "right_waypoint_1")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "RW1", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "RW1", turnFlag, totalRoadRotation);
                 }
                 if (t.name == "right_waypoint_2")
                 {
-                    this.trafficWaypoints.addWaypointsToLane(t, "RW2", (turnFlag as object), totalRoadRotation);
-                    UnityScript.Lang.UnityRuntimeServices.Update(ie2, t as object);
+                    this.trafficWaypoints.addWaypointsToLane(t, "RW2", turnFlag, totalRoadRotation);
                 }
             }
-            this.allRoads.Push(newRoad as object);
+            this.allRoads.Push(newRoad);
             // allRoads never shrinks, so this counts every piece spawned since Start. Bonuses
             // therefore land on every fifth piece overall: the 10th, 15th, 20th and so on.
             if ((this.allRoads.length % 5) == 0)
@@ -661,17 +607,11 @@ public class Movement : UnityEngine.MonoBehaviour
             // in the scene.
             if (this.allRoads.length > 10)
             {
-                UnityEngine.GameObject oldRoad = null;
-                var ie4 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.allRoads);
-                while (ie4.MoveNext())
+                foreach (UnityEngine.GameObject oldRoad in this.allRoads)
                 {
-                    object o2 = ie4.Current;
-                    if (!(o2 is UnityEngine.GameObject)) o2 = Boo.Lang.Runtime.RuntimeServices.Coerce(o2, typeof(UnityEngine.GameObject));
-                    oldRoad = (UnityEngine.GameObject)o2;
                     if (oldRoad != null)
                     {
                         UnityEngine.Object.Destroy(oldRoad);
-                        UnityScript.Lang.UnityRuntimeServices.Update(ie4, oldRoad as object);
                         break;
                     }
                 }
@@ -752,7 +692,7 @@ public class Movement : UnityEngine.MonoBehaviour
                             // first upshift into that gear. It is then replaced by the rpm
                             // measured right after that shift, and it never changes again because
                             // the stored value no longer reads "3200". Gear 0 keeps 3200 for good.
-                            this.gearDownRPM[(int)this.currentRatio] = (this.gearDownRPM[(int)this.currentRatio] as object).ToString() == "3200" ? (object)this.rpm : this.gearDownRPM[(int)this.currentRatio];
+                            this.gearDownRPM[(int)this.currentRatio] = this.gearDownRPM[(int)this.currentRatio].ToString() == "3200" ? (object)this.rpm : this.gearDownRPM[(int)this.currentRatio];
                         }
                     }
                     else
@@ -1028,9 +968,7 @@ public class Movement : UnityEngine.MonoBehaviour
             {
                 this.lookAtFlag = false;
                 this.waypointIndex = this.waypointIndex + 1;
-                object o = this.allWaypoints[(int)this.waypointIndex];
-                if (!(o is UnityEngine.Transform)) o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(UnityEngine.Transform));
-                this.nextWaypoint = (UnityEngine.Transform)o;
+                this.nextWaypoint = (UnityEngine.Transform)this.allWaypoints[(int)this.waypointIndex];
                 nextAngle = UnityEngine.Mathf.Round(this.nextWaypoint.localRotation.eulerAngles.y);
                 // Only node yaws of 35 and 325 (a turn of -35) change the heading. Any other value
                 // leaves roadAngle and angleFix as they were. roadAngle is kept within -360 to
@@ -1047,9 +985,7 @@ public class Movement : UnityEngine.MonoBehaviour
                     this.roadAngle = this.roadAngle >= -360 ? this.roadAngle : this.roadAngle + 360;
                     this.angleFix = -0.415f;
                 }
-                object o1 = this.allWaypoints[(int)this.waypointIndex - 1];
-                if (!(o1 is UnityEngine.Transform)) o1 = Boo.Lang.Runtime.RuntimeServices.Coerce(o1, typeof(UnityEngine.Transform));
-                this.prevWaypoint = (UnityEngine.Transform)o1;
+                this.prevWaypoint = (UnityEngine.Transform)this.allWaypoints[(int)this.waypointIndex - 1];
                 this.roadDistance = UnityEngine.Vector3.Distance(this.prevWaypoint.position, this.nextWaypoint.position);
                 prevAngle = UnityEngine.Mathf.Round(this.prevWaypoint.localRotation.eulerAngles.y);
                 if (prevAngle == 35)

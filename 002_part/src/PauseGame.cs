@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -112,18 +111,9 @@ public class PauseGame : MonoBehaviour
     {
         if (0 < pausedScreen.length)
         {
-            System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(pausedScreen);
-            while (enumerator.MoveNext())
+            foreach (GameObject screen in pausedScreen)
             {
-                object current = enumerator.Current;
-                if (!(current is GameObject))
-                {
-                    current = RuntimeServices.Coerce(current, typeof(GameObject));
-                }
-
-                GameObject screen = (GameObject) current;
                 screen.active = true;
-                UnityRuntimeServices.Update(enumerator, screen);
             }
         }
 

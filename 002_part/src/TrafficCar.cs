@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -70,22 +69,10 @@ public class TrafficCar : MonoBehaviour
             }
 
             allRoadsArray = null;
-            object firstObject = allWaypoints[(int) waypointIndex];
-            if (!(firstObject is Transform))
-            {
-                firstObject = RuntimeServices.Coerce(firstObject, typeof(Transform));
-            }
-
-            Transform firstWaypoint = (Transform) firstObject;
+            Transform firstWaypoint = (Transform) allWaypoints[(int) waypointIndex];
             transform.position = firstWaypoint.position;
             transform.forward = firstWaypoint.transform.forward;
-            object nextObject = allWaypoints[(int) waypointIndex];
-            if (!(nextObject is Transform))
-            {
-                nextObject = RuntimeServices.Coerce(nextObject, typeof(Transform));
-            }
-
-            nextWaypoint = (Transform) nextObject;
+            nextWaypoint = (Transform) allWaypoints[(int) waypointIndex];
             roadAngle = transform.eulerAngles.y;
             // Maps 0..360 onto -180..180, e.g. 350 becomes -10.
             roadAngle = roadAngle <= 180 ? roadAngle : roadAngle - 360;
@@ -98,13 +85,7 @@ public class TrafficCar : MonoBehaviour
                 lastAngle += 180;
                 roadAngle += 180;
                 waypointIndex--;
-                object prevObject = allWaypoints[(int) waypointIndex];
-                if (!(prevObject is Transform))
-                {
-                    prevObject = RuntimeServices.Coerce(prevObject, typeof(Transform));
-                }
-
-                nextWaypoint = (Transform) prevObject;
+                nextWaypoint = (Transform) allWaypoints[(int) waypointIndex];
                 transform.LookAt(nextWaypoint.transform.position);
             }
         }
@@ -224,13 +205,7 @@ public class TrafficCar : MonoBehaviour
                     eulerAngle = 0;
                     try
                     {
-                        object nextObject = allWaypoints[(int) waypointIndex];
-                        if (!(nextObject is Transform))
-                        {
-                            nextObject = RuntimeServices.Coerce(nextObject, typeof(Transform));
-                        }
-
-                        nextWaypoint = (Transform) nextObject;
+                        nextWaypoint = (Transform) allWaypoints[(int) waypointIndex];
                     }
                     catch (Exception)
                     {
@@ -254,13 +229,7 @@ public class TrafficCar : MonoBehaviour
                         angleFix = -0.415f;
                     }
 
-                    object prevObject = allWaypoints[(int) waypointIndex - 1];
-                    if (!(prevObject is Transform))
-                    {
-                        prevObject = RuntimeServices.Coerce(prevObject, typeof(Transform));
-                    }
-
-                    prevWaypoint = (Transform) prevObject;
+                    prevWaypoint = (Transform) allWaypoints[(int) waypointIndex - 1];
                     // The bend is spread over this segment's length, which is the divisor in the
                     // interpolation above.
                     roadDistance = Vector3.Distance(prevWaypoint.position, nextWaypoint.position);
@@ -283,13 +252,7 @@ public class TrafficCar : MonoBehaviour
                     // Reverse: each bend is undone in the opposite sense. lastAngle uses the
                     // waypoint one index ahead and roadAngle the current one, both read before the
                     // index steps down.
-                    object nextOneObject = allWaypoints[(int) waypointIndex + 1];
-                    if (!(nextOneObject is Transform))
-                    {
-                        nextOneObject = RuntimeServices.Coerce(nextOneObject, typeof(Transform));
-                    }
-
-                    Transform nextOne = (Transform) nextOneObject;
+                    Transform nextOne = (Transform) allWaypoints[(int) waypointIndex + 1];
                     float nextOneRotation = Mathf.Round(nextOne.localRotation.eulerAngles.y);
                     if (nextOneRotation == 35)
                     {
@@ -302,13 +265,7 @@ public class TrafficCar : MonoBehaviour
                         lastAngle = lastAngle >= -360 ? lastAngle : lastAngle + 360;
                     }
 
-                    object prevObject = allWaypoints[(int) waypointIndex];
-                    if (!(prevObject is Transform))
-                    {
-                        prevObject = RuntimeServices.Coerce(prevObject, typeof(Transform));
-                    }
-
-                    prevWaypoint = (Transform) prevObject;
+                    prevWaypoint = (Transform) allWaypoints[(int) waypointIndex];
                     float prevRotation = Mathf.Round(prevWaypoint.localRotation.eulerAngles.y);
                     if (prevRotation == 35)
                     {
@@ -327,13 +284,7 @@ public class TrafficCar : MonoBehaviour
                     waypointIndex--;
                     try
                     {
-                        object nextObject = allWaypoints[(int) waypointIndex];
-                        if (!(nextObject is Transform))
-                        {
-                            nextObject = RuntimeServices.Coerce(nextObject, typeof(Transform));
-                        }
-
-                        nextWaypoint = (Transform) nextObject;
+                        nextWaypoint = (Transform) allWaypoints[(int) waypointIndex];
                     }
                     catch (Exception)
                     {

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -16,7 +15,7 @@ public class ab : MonoBehaviour
 	{
 		waypointContainer = typeof(Transform);
 		// Includes this object's own Transform, followed by the children in hierarchy order.
-		waypoints = (Array) gameObject.GetComponentsInChildren((Type) RuntimeServices.Coerce(waypointContainer, typeof(Type)));
+		waypoints = (Array) gameObject.GetComponentsInChildren((Type) waypointContainer);
 		foreach (Transform waypoint in waypoints)
 		{
 			Gizmos.color = Color.blue;
