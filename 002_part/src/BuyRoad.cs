@@ -15,8 +15,8 @@ public class BuyRoad : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(roadRoot) {
-            Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
-            roadSelectJs.buyRoad();
+            Roads roads = (Roads)roadRoot.GetComponent(typeof(Roads));
+            roads.buyRoad();
         }
         if(guiTexture.audio) {
             guiTexture.audio.Play();

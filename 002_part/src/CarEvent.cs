@@ -102,39 +102,39 @@ public class CarEvent : MonoBehaviour
             int indexPos = PlayerPrefs.GetInt("CAM_POS_INDEX", 0);
             if ((indexPos == 0))
             {
-                float yPos = 13.6f;
+                float xPos = 13.6f;
                 Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                currentRot.x = yPos;
+                currentRot.x = xPos;
                 turboParticalObject.transform.localEulerAngles = currentRot;
-                float xPos = 3.916256f;
+                float yPos = 3.916256f;
                 Vector3 localPos = turboParticalObject.transform.localPosition;
-                localPos.y = xPos;
+                localPos.y = yPos;
                 turboParticalObject.transform.localPosition = localPos;
             }
             else
             {
                 if ((indexPos == 1))
                 {
-                    float yPos = 13.6f;
+                    float xPos = 13.6f;
                     Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                    currentRot.x = yPos;
+                    currentRot.x = xPos;
                     turboParticalObject.transform.localEulerAngles = currentRot;
-                    float xPos = 3.916256f;
+                    float yPos = 3.916256f;
                     Vector3 localPos = turboParticalObject.transform.localPosition;
-                    localPos.y = xPos;
+                    localPos.y = yPos;
                     turboParticalObject.transform.localPosition = localPos;
                 }
                 else
                 {
                     if ((indexPos == 2))
                     {
-                        int yPos = 0;
-                        Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
-                        currentRot.x = yPos;
-                        turboParticalObject.transform.localEulerAngles = currentRot;
                         int xPos = 0;
+                        Vector3 currentRot = turboParticalObject.transform.localEulerAngles;
+                        currentRot.x = xPos;
+                        turboParticalObject.transform.localEulerAngles = currentRot;
+                        int yPos = 0;
                         Vector3 localPos = turboParticalObject.transform.localPosition;
-                        localPos.y = xPos;
+                        localPos.y = yPos;
                         turboParticalObject.transform.localPosition = localPos;
                     }
                 }

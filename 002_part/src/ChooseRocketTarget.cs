@@ -29,8 +29,8 @@ public class ChooseRocketTarget : MonoBehaviour
         Movement movementScript = (Movement)tracker.GetComponent(typeof(Movement));
         movementScript.freezeTrafficFlag = true;
         movementScript.gameSoundOff();
-        CarEvent carevntComp = (CarEvent)carContainer.GetComponent(typeof(CarEvent));
-        carevntComp.allGUIOff();
+        CarEvent carEventComp = (CarEvent)carContainer.GetComponent(typeof(CarEvent));
+        carEventComp.allGUIOff();
         // Only tagged cars present right now get frozen. Objects without a TrafficCar component
         // are skipped.
         GameObject[] trafficArr = GameObject.FindGameObjectsWithTag("TrafficCarPrefab");
@@ -50,9 +50,9 @@ public class ChooseRocketTarget : MonoBehaviour
         rocketScreen.audio.Play();
         // The camera pose is overwritten here. DestroyMilitaryBase later restores the saved view.
         cam.fieldOfView = 70f;
-        float yRotDegree = 40f;
+        float xRotDegree = 40f;
         Vector3 localRot = cam.transform.localEulerAngles;
-        localRot.x = yRotDegree;
+        localRot.x = xRotDegree;
         cam.transform.localEulerAngles = localRot;
         float yPos = 25f;
         Vector3 localPos = cam.transform.localPosition;

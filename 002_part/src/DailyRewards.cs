@@ -18,12 +18,12 @@ public class DailyRewards : MonoBehaviour
 	void Start ()
 	{
 		// With no stored offer time, the current time is used, so the day index comes out as 0.
-		string st1 = PlayerPrefs.GetString("OFFER_TIME",System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
-	    System.DateTime oDate1 = System.Convert.ToDateTime(st1, System.Globalization.CultureInfo.InvariantCulture);
-	    System.TimeSpan oDiff_1 = oDate1 - System.DateTime.Now; 
+		string offerTime = PlayerPrefs.GetString("OFFER_TIME",System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
+	    System.DateTime offerDate = System.Convert.ToDateTime(offerTime, System.Globalization.CultureInfo.InvariantCulture);
+	    System.TimeSpan difference = offerDate - System.DateTime.Now; 
 		// The difference is negative once time has passed, and the cast truncates toward zero. For
 		// example, 2.7 days elapsed gives -2, which Abs turns into day 2.
-		int index = (int) oDiff_1.TotalDays;
+		int index = (int) difference.TotalDays;
 		
 		index = (int)Mathf.Ceil(Mathf.Abs(index));
 		
@@ -44,9 +44,9 @@ public class DailyRewards : MonoBehaviour
 			 if(rewardsIcons[i])
 			 {
 			 //Getting the script attached in each 10 icons
-			 UseRewards gScript;
-			 gScript = (UseRewards) rewardsIcons[i].GetComponent(typeof(UseRewards));
-			 gScript.dayIndex = index;
+			 UseRewards useRewards;
+			 useRewards = (UseRewards) rewardsIcons[i].GetComponent(typeof(UseRewards));
+			 useRewards.dayIndex = index;
 			 
 			   // Today's slot shows no marker until its key exists. Earlier days show used or
 			   // unused, and later days show nothing.

@@ -27,8 +27,8 @@ public class DecreaseMusicValue : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(settingsRootEl) {
-            SettingsRoot settingsRootElJs = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
-            settingsRootElJs.DecreaseMusicValue();
+            SettingsRoot settingsRoot = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
+            settingsRoot.DecreaseMusicValue();
         }
     }
 }

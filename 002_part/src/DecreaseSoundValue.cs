@@ -27,8 +27,8 @@ public class DecreaseSoundValue : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(settingsRootEl) {
-            SettingsRoot settingsRootElJs = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
-            settingsRootElJs.DecreaseSoundValue();
+            SettingsRoot settingsRoot = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
+            settingsRoot.DecreaseSoundValue();
         }
     }
 }

@@ -51,11 +51,11 @@ public class Direction : MonoBehaviour
       // current screen size
       float width = 1120;//Screen.width for ideal graphic designed on
 	  float height = 630;//Screen.height for ideal graphic designed on
-      float windowAspect = Screen.width;
-	  float windowAspect2 = Screen.height;
+      float screenWidth = Screen.width;
+	  float screenHeight = Screen.height;
  
       // scale the wheel to the current screen width
-      newWidth = windowAspect * targetWidth / width;
+      newWidth = screenWidth * targetWidth / width;
 	  // The target aspect is 1, so the wheel stays square on any screen ratio.
 	  newHeight = newWidth * targetAspect;
 	  

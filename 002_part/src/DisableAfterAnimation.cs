@@ -13,9 +13,9 @@ public class DisableAfterAnimation : MonoBehaviour
         // is then hidden and the flag re-armed.
         if ((disableFlag == false))
         {
-            GameObject a = GameObject.Find("tracker/car_container");
-            CarEvent aScript = (CarEvent)a.GetComponent(typeof(CarEvent));
-            aScript.activeBonusText = null;
+            GameObject carContainer = GameObject.Find("tracker/car_container");
+            CarEvent carEvent = (CarEvent)carContainer.GetComponent(typeof(CarEvent));
+            carEvent.activeBonusText = null;
             transform.active = false;
             disableFlag = true;
         }

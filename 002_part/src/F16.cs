@@ -72,8 +72,8 @@ public class F16 : MonoBehaviour
 			if (!destroyMode)
 			{
 				float distanceToWaypoint = Vector3.Distance(transform.position, nextWaypoint.position);
-				Vector3 furthermore = nextWaypoint.position - transform.position;
-				Quaternion rotation = Quaternion.LookRotation(furthermore);
+				Vector3 direction = nextWaypoint.position - transform.position;
+				Quaternion rotation = Quaternion.LookRotation(direction);
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 15);
 				// Speed is halved, so a speed of 100 moves 50 units per second.
 				transform.Translate(Vector3.forward * ((int) speed / 2f) * Time.deltaTime);

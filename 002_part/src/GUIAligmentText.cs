@@ -7,7 +7,7 @@ using UnityEngine;
 public class GUIAligmentText : MonoBehaviour
 {
 	
-	//No need to comment here refer GUI_Aligment.cs
+	//No need to comment here, refer to GUIAligment.cs
 	public int marginLeft;
 	public int marginRight;
 	public int marginTop;

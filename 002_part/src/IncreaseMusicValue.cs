@@ -27,8 +27,8 @@ public class IncreaseMusicValue : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(settingsRootEl) {
-            SettingsRoot settingsRootElJs = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
-            settingsRootElJs.IncreaseMusicValue();
+            SettingsRoot settingsRoot = (SettingsRoot)settingsRootEl.GetComponent(typeof(SettingsRoot));
+            settingsRoot.IncreaseMusicValue();
         }
     }
 }

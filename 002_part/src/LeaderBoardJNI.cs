@@ -12,7 +12,7 @@ public class LeaderBoardJNI : MonoBehaviour {
 		jo.Call("openLeaderboard");
 	}
 	public void callAnon() {
-		AndroidJavaObject interstitial = new AndroidJavaObject("com.elmera.trafficsmash.UnityPlayerNativeActivity", new object[0]);
-		interstitial.Call("openLeaderboard");
+		AndroidJavaObject nativeActivity = new AndroidJavaObject("com.elmera.trafficsmash.UnityPlayerNativeActivity", new object[0]);
+		nativeActivity.Call("openLeaderboard");
 	}
 }

@@ -316,27 +316,22 @@ public class Movement : UnityEngine.MonoBehaviour
         // times 3.5 is about 3627. Converted back at the bottom of Update, this gives a floor
         // speed of about 24.9.
         this.minRpm = this.minSpeed * this.whellRpm / 60 * this.lastMultiplier * naturalGear;
-        object urbanRoadNames = null;
         int myLevelIndex = UnityEngine.PlayerPrefs.GetInt("LEVEL_INDEX", 0);
         if (myLevelIndex == 0)
         {
             this.possibleRoads = (this.urbanRoads);
-            urbanRoadNames = "UrbanRoad";
         }
         else if (myLevelIndex == 1)
         {
             this.possibleRoads = (this.countryRoads);
-            urbanRoadNames = "CountryRoad";
         }
         else if (myLevelIndex == 2)
         {
             this.possibleRoads = (this.cityRoads);
-            urbanRoadNames = "CityRoad";
         }
         else
         {
             this.possibleRoads = (this.urbanRoads);
-            urbanRoadNames = "UrbanRoad";
         }
         UnityEngine.Vector3 pos;
         pos = (new UnityEngine.Vector3(0, 0, 0));

@@ -27,8 +27,8 @@ public class NextRoad : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(roadRoot) {
-            Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
-            roadSelectJs.NextRoad();
+            Roads roads = (Roads)roadRoot.GetComponent(typeof(Roads));
+            roads.NextRoad();
         }
         if(guiTexture.audio) {
             guiTexture.audio.Play();

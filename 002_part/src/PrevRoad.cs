@@ -27,8 +27,8 @@ public class PrevRoad : MonoBehaviour
     public virtual void OnMouseDown()
     {
         if(roadRoot) {
-            Roads roadSelectJs = (Roads)roadRoot.GetComponent(typeof(Roads));
-            roadSelectJs.PrevRoad();
+            Roads roads = (Roads)roadRoot.GetComponent(typeof(Roads));
+            roads.PrevRoad();
         }
         if(guiTexture.audio) {
             guiTexture.audio.Play();

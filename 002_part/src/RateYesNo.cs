@@ -15,7 +15,7 @@ public class RateYesNo : MonoBehaviour
     public virtual void OnMouseDown()
     {
         // cam must carry a RateScreen component, because it is closed in every case.
-        RateScreen rateScreenJs = (RateScreen)cam.GetComponent(typeof(RateScreen));
+        RateScreen rateScreen = (RateScreen)cam.GetComponent(typeof(RateScreen));
         if(type == true) {
             var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             var jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
@@ -25,7 +25,7 @@ public class RateYesNo : MonoBehaviour
             PlayerPrefs.SetInt("RATE_FLAG",1);
             PlayerPrefs.Save();
         }
-        rateScreenJs.closeRateDialogBox();
+        rateScreen.closeRateDialogBox();
     }
 
 

@@ -26,9 +26,9 @@ public class Timer : MonoBehaviour {
 		if (time >= 0)
 		{	
 			// Hundredths of a second: 83.25 s left gives 8325 % 100 = 25, shown as "83:25".
-			int millisec = (int) ((startTime - currentTime) * 100);
-			millisec %= 100;
-			timerText.text = string.Format("{0:00}:{1:00}", (int) (startTime - currentTime), millisec);
+			int hundredths = (int) ((startTime - currentTime) * 100);
+			hundredths %= 100;
+			timerText.text = string.Format("{0:00}:{1:00}", (int) (startTime - currentTime), hundredths);
 		}
 		else
 		{

@@ -297,12 +297,12 @@ public class TrafficCar : MonoBehaviour
 
             // Wheel spin in degrees per frame, capped at 100. E.g. updateSpeed 50 at 60 fps gives
             // about 20.8.
-            float smothTiming = updateSpeed * 25f * Time.deltaTime;
-            smothTiming = smothTiming <= 100 ? smothTiming : 100;
-            whellFR.transform.Rotate(smothTiming, 0f, 0f);
-            whellFL.transform.Rotate(smothTiming, 0f, 0f);
-            whellBL.transform.Rotate(smothTiming, 0f, 0f);
-            whellBR.transform.Rotate(smothTiming, 0f, 0f);
+            float wheelRotation = updateSpeed * 25f * Time.deltaTime;
+            wheelRotation = wheelRotation <= 100 ? wheelRotation : 100;
+            whellFR.transform.Rotate(wheelRotation, 0f, 0f);
+            whellFL.transform.Rotate(wheelRotation, 0f, 0f);
+            whellBL.transform.Rotate(wheelRotation, 0f, 0f);
+            whellBR.transform.Rotate(wheelRotation, 0f, 0f);
         }
     }
 

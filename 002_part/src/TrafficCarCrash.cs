@@ -15,15 +15,15 @@ public class TrafficCarCrash : MonoBehaviour
         if (col.CompareTag("MainCarBody"))
         {
             // Requires the body collider to be a child of the object holding Movement.
-            Movement findMainCar = (Movement) col.transform.parent.GetComponent(typeof(Movement));
+            Movement mainCar = (Movement) col.transform.parent.GetComponent(typeof(Movement));
             TrafficCar thisTrafficCar =
                 (TrafficCar) thisCar.GetComponent(typeof(TrafficCar));
-            if (findMainCar.deathBonusFlag == true)
+            if (mainCar.deathBonusFlag == true)
             {
                 return;
             }
 
-            findMainCar.gameOver();
+            mainCar.gameOver();
             thisTrafficCar.gameOver();
         }
     }

@@ -36,9 +36,9 @@ public class TrafficCarExplosion : MonoBehaviour
                 expObject.transform.parent = expPoint.transform;
                 AudioSource audio1 = expPoint.GetComponent(typeof(AudioSource)) as AudioSource;
                 audio1.Play();
-                Movement crashAction = (Movement) col.transform.parent.gameObject.GetComponent(typeof(Movement));
-                crashAction.afterExplode(thisName);
-                crashAction.explodeAction();
+                Movement mainCar = (Movement) col.transform.parent.gameObject.GetComponent(typeof(Movement));
+                mainCar.afterExplode(thisName);
+                mainCar.explodeAction();
             }
 
             return;

@@ -18,9 +18,9 @@ public class TrafficCarNear : MonoBehaviour
     {
         if (col.CompareTag("MainCarBody") && inFlag == true)
         {
-            Movement nearFlag = (Movement) col.gameObject.transform.parent.GetComponent(typeof(Movement));
+            Movement mainCar = (Movement) col.gameObject.transform.parent.GetComponent(typeof(Movement));
             // The near miss is credited on exit, once per entry.
-            nearFlag.nearAction();
+            mainCar.nearAction();
             inFlag = false;
         }
     }
