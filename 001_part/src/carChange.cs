@@ -9,7 +9,7 @@ using System.Collections.Generic;
 	{
 		public static int id;
 		public List<Car> cars = new List<Car> ();
-		public List<GameObject> garageCars = new List<GameObject> (); //LIST
+		public List<GameObject> garageCars = new List<GameObject> ();
 		public List<GameObject> carGameObjects = new List<GameObject> ();
 		public static int carCount;
 
@@ -262,9 +262,9 @@ using System.Collections.Generic;
 			// A full bar is 219px at 1120px screen width. At 1920 wide it is about 375px, and a
 			// stat of 60 targets 225px.
 			float barLength = Screen.width * barWidth / 1120f;
-			int carspeed = int.Parse(cars [id].getCarSpeed ().ToString ());
-			int carhandling = int.Parse(cars [id].getCarHandling ().ToString ());
-			int carbreaking = int.Parse(cars [id].getCarBraking ().ToString ());
+			int carspeed = cars [id].getCarSpeed ();
+			int carhandling = cars [id].getCarHandling ();
+			int carbreaking = cars [id].getCarBraking ();
 
 			//#### SPEED CALC ####
 			int currentSpeed = (int)speed_bar.pixelInset.width;
@@ -322,14 +322,14 @@ using System.Collections.Generic;
 				if (money < 1200) {
 					showCreditDialogBox ();
 				} else {
-					float upgradeSpeed = cars [id].getCarSpeed ();
-					if (upgradeSpeed < 100) {
+					float currentSpeed = cars [id].getCarSpeed ();
+					if (currentSpeed < 100) {
 						money -= 1200;
 						PlayerPrefs.SetInt ("USER_MONEY", money);
 						PlayerPrefs.Save ();
 
-						upgradeSpeed = upgradeSpeed > 100 ? 100 : upgradeSpeed;
-						int newSpeed = (int)Mathf.Round(upgradeSpeed + (((upgradeSpeed) / 100) * 5));
+						currentSpeed = currentSpeed > 100 ? 100 : currentSpeed;
+						int newSpeed = (int)Mathf.Round(currentSpeed + (((currentSpeed) / 100) * 5));
 						newSpeed = newSpeed > 100 ? 100 : newSpeed;
 						cars [id].setCarSpeed (newSpeed);
 						PlayerPrefs.SetInt ("CAR_" + (id + 1) + "_SPEED", newSpeed);
@@ -349,14 +349,14 @@ using System.Collections.Generic;
 				if (money < 800) {
 					showCreditDialogBox ();
 				} else {
-					float upgradeBreak = cars [id].getCarBraking ();
-					if (upgradeBreak < 100) {
+					float currentBreak = cars [id].getCarBraking ();
+					if (currentBreak < 100) {
 						money -= 800;
 						PlayerPrefs.SetInt ("USER_MONEY", money);
 						PlayerPrefs.Save ();
 
-						upgradeBreak = upgradeBreak > 100 ? 100 : upgradeBreak;
-						int newBreak = (int)Mathf.Round(upgradeBreak + (((upgradeBreak) / 100) * 5));
+						currentBreak = currentBreak > 100 ? 100 : currentBreak;
+						int newBreak = (int)Mathf.Round(currentBreak + (((currentBreak) / 100) * 5));
 						newBreak = newBreak > 100 ? 100 : newBreak;
 						cars [id].setCarBraking (newBreak);
 						PlayerPrefs.SetInt ("CAR_" + (id + 1) + "_BREAK", newBreak);
@@ -376,14 +376,14 @@ using System.Collections.Generic;
 				if (money < 1000) {
 					showCreditDialogBox ();
 				} else {
-					float upgradeHandle = cars [id].getCarHandling ();
-					if (upgradeHandle < 100) {
+					float currentHandle = cars [id].getCarHandling ();
+					if (currentHandle < 100) {
 						money -= 1000;
 						PlayerPrefs.SetInt ("USER_MONEY", money);
 						PlayerPrefs.Save ();
 
-						upgradeHandle = upgradeHandle > 100 ? 100 : upgradeHandle;
-						int newHandle = (int)Mathf.Round(upgradeHandle + (((upgradeHandle) / 100) * 5));
+						currentHandle = currentHandle > 100 ? 100 : currentHandle;
+						int newHandle = (int)Mathf.Round(currentHandle + (((currentHandle) / 100) * 5));
 						newHandle = newHandle > 100 ? 100 : newHandle;
 						cars [id].setCarHandling (newHandle);
 						PlayerPrefs.SetInt ("CAR_" + (id + 1) + "_HANDLE", newHandle);
