@@ -10,8 +10,6 @@ public class CallF16: UnityEngine.MonoBehaviour
     /// </summary>
     public bool beginFlag;
     
-    public CallF16() {}
-    
     public virtual bool touchBegin() {
         bool result = false;
         // A missing key counts as "TRUE"; only the exact string "FALSE" blocks the bonus.

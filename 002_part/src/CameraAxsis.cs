@@ -5,8 +5,6 @@ public class CameraAxsis: UnityEngine.MonoBehaviour
 {
     public UnityEngine.GameObject target;
     
-    public CameraAxsis() {}
-    
     public virtual void Update() {
         if (target) {
             // With t fixed at 0.1, each frame closes about 2.8% of the x gap (3·0.01 − 2·0.001),

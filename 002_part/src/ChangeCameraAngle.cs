@@ -12,9 +12,6 @@ public class ChangeCameraAngle : MonoBehaviour
     public GameObject turboParticle;
     public Rect thisRect;
     public bool beginFlag;
-    public ChangeCameraAngle()
-    {
-    }
     public virtual void Start()
     {
         // Both branches behave the same, since GetInt already defaults to 0 when the key is

@@ -13,9 +13,6 @@ public class ChooseRocketTarget : MonoBehaviour
     public GameObject carContainer;
     public Rect thisRect;
     public bool beginFlag;
-    public ChooseRocketTarget()
-    {
-    }
     public virtual bool  touchBegin()
     {
         // Camera.mainCamera is fetched on each press and overrides the inspector value.

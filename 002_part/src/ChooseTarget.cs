@@ -6,9 +6,6 @@ using UnityEngine;
 public class ChooseTarget : MonoBehaviour
 {
     public GameObject targetPointer;
-    public ChooseTarget()
-    {
-    }
     public virtual void Update()
     {
         if ((Input.touchCount > 0))

@@ -9,9 +9,6 @@ public class DestroyMilitaryBase : MonoBehaviour
     public GameObject nukePrefab;
     public GameObject tracker;
     public GameObject carContainer;
-    public DestroyMilitaryBase()
-    {
-    }
     public virtual void Start()
     {
         // Every lookup here goes by name or path. A missing object throws when it is dereferenced.

@@ -56,9 +56,7 @@ public class TrafficWaypoints : MonoBehaviour
 			return false;
 		var rotation = Quaternion.identity;
 		uint carProbability;
-		carProbability = new uint();
 		uint thisIndex;
-		thisIndex = new uint();
 		lastAngleAllRoads = lastAng;
 		foreach (Transform wp in waypointsContainer)
 			switch (laneName)
@@ -138,7 +136,7 @@ public class TrafficWaypoints : MonoBehaviour
 							tc3.lastAngle = lastAng;
 							tc3.enabled = true;
 							// Left lanes run forward only in ONE_WAY mode.
-							tc3.direction = PlayerPrefs.GetString("GAME_MODE") == "ONE_WAY" ? true : false;
+							tc3.direction = PlayerPrefs.GetString("GAME_MODE") == "ONE_WAY";
 						}
 					}
 
@@ -161,7 +159,7 @@ public class TrafficWaypoints : MonoBehaviour
 							tc4.speed = UnityEngine.Random.Range(30, 70);
 							tc4.lastAngle = lastAng;
 							tc4.enabled = true;
-							tc4.direction = PlayerPrefs.GetString("GAME_MODE") == "ONE_WAY" ? true : false;
+							tc4.direction = PlayerPrefs.GetString("GAME_MODE") == "ONE_WAY";
 						}
 					}
 
